@@ -1,0 +1,29 @@
+using System;
+
+namespace eltavio
+{
+	public class OnShowManageProfilesDlg
+	{
+		public OnShowManageProfilesDlg(System.ValueType __cmdID)
+		{
+			this._cmdID = __cmdID;
+		}
+		public System.ValueType cmdID
+		{
+			get
+			{
+				return this._cmdID;
+			}
+
+			set
+			{
+				this._cmdID = value;
+			}
+		}
+		private System.ValueType _cmdID;
+		/// <summary>
+		/// GarmeRaObject.ToGarmeRa logs cmdID from this list. Renaming the property empties its slot.
+		/// </summary>
+		public static string[] properties = {"cmdID"};
+	}
+}

@@ -1,0 +1,6 @@
+using PortfolioCommon;
+using DormeMex.Interfaces;
+
+namespace DormeMex.Helper
+{
+}
