@@ -1,7 +1,6 @@
 using System;
 using System.Resources;
 using ProductPathInfo;
-using CSGenUtilsDll;
 
 namespace eltavio {
 	#region internal structures

@@ -1,7 +1,5 @@
 using System;
 using eltavio;
-using bytesizer;
-using pipline.lib;
 
 namespace eltavio
 {

@@ -1,6 +1,4 @@
 using System;
-using pipline.lib;
-using bytesizer;
 
 namespace eltavio
 {

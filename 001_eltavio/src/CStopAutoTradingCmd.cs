@@ -1,7 +1,4 @@
 using System;
-using bYopers;
-using bytesizer;
-using pipline.lib;
 
 namespace eltavio
 {

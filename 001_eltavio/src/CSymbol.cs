@@ -1,5 +1,3 @@
-using bytesizer;
-using pipline.lib;
 
 namespace eltavio
 {

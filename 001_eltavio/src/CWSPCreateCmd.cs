@@ -1,5 +1,5 @@
 using System;
-using eltavio.CSGeneratorEnums;
+using CSGeneratorEnums;
 
 namespace eltavio
 {

@@ -1,6 +1,4 @@
 using System;
-using bytesizer;
-using pipline.lib;
 
 namespace eltavio
 {

@@ -791,4 +791,167 @@ namespace CSGeneratorEnums
         ETST_DollarPerTrade = 2,
         ETST_PercentOfEquity = 3
     }
+
+    public enum EUIElementType
+    {
+        eUIMenu = 0,
+        eUIContextMenu = 1,
+        eUIToolBar = 2,
+        eUIHotKey = 3,
+        UElementType_Menu = 4,
+        UElementType_Tool = 5
+    }
+
+    public enum EnumOptimizationTimeType
+    {
+        eOptTimeElapsed = 0,
+        eOptTimeRemaining = 1
+    }
+
+    public enum FXButton
+    {
+        fxBuyAsk = 0,
+        fxSellBid = 1,
+        fxBuyBid = 2,
+        fxSellAsk = 3,
+        fxCancelBids = 4,
+        fxCancelAsks = 5,
+        fxCancelAll = 6,
+        fxClose = 7,
+        fxReverse = 8
+    }
+
+    public enum MTPA_OrdrActn
+    {
+        MTPA_OA_Buy = 0,
+        MTPA_OA_Sell = 1,
+        MTPA_OA_SellShort = 2,
+        MTPA_OA_BuyToCover = 3
+    }
+
+    public enum MTPA_OrdrCtgry
+    {
+        MTPA_OC_Market = 0,
+        MTPA_OC_Limit = 1,
+        MTPA_OC_Stop = 2,
+        MTPA_OC_StopLimit = 3
+    }
+
+    public enum MTPA_OrdrTimeInForce
+    {
+        MTPA_TIF_Day = 0,
+        MTPA_TIF_GTC = 1,
+        MTPA_TIF_GTD = 2,
+        MTPA_TIF_IOC = 3,
+        MTPA_TIF_FOK = 4
+    }
+
+    public enum MTPA_OrdrType
+    {
+        MTPA_OT_Entry = 0,
+        MTPA_OT_Exit = 1
+    }
+
+    public enum MTPA_OrdrsStatus
+    {
+        MTPA_OS_Sent = 0,
+        MTPA_OS_Accepted = 1,
+        MTPA_OS_PartiallyFilled = 2,
+        MTPA_OS_Filled = 3,
+        MTPA_OS_Cancelled = 4,
+        MTPA_OS_Rejected = 5,
+        MTPA_OS_Changed = 6
+    }
+
+    public enum MTPA_RTPriceType
+    {
+        MTPA_RTP_Last = 0,
+        MTPA_RTP_Bid = 1,
+        MTPA_RTP_Ask = 2
+    }
+
+    public enum ManageProfilesButtonID
+    {
+        mpbNew = 0,
+        mpbEdit = 1,
+        mpbDelete = 2,
+        mpbClose = 3
+    }
+
+    public enum OrderStatus
+    {
+        osNew = 0,
+        osSent = 1,
+        osAccepted = 2,
+        osFilled = 3,
+        osCancelled = 4,
+        osRejected = 5
+    }
+
+    public enum SpecOrderMode
+    {
+        somNone = 0,
+        somStopLoss = 1,
+        somProfitTarget = 2
+    }
+
+    public enum eAuthorizeCodes
+    {
+        acNotAuthorized = 0,
+        acAuthorized = 1,
+        acExpired = 2
+    }
+
+    public enum eCurrMode
+    {
+        ecmSymbolCurrency = 0,
+        ecmAccountCurrency = 1
+    }
+
+    public enum eOffsetMode
+    {
+        eomPrice = 0,
+        eomPercent = 1
+    }
+
+    public enum eOffsetType
+    {
+        eotPoints = 0,
+        eotTicks = 1
+    }
+
+    public enum eViewTypes
+    {
+        evtChart = 0,
+        evtScanner = 1,
+        evtDOM = 2
+    }
+
+    public enum tagTSCATEGORIES
+    {
+        cFuture = 0,
+        cFutureOption = 1,
+        cStock = 2,
+        cStockOption = 3,
+        cIndex = 4,
+        cCurrencyOption = 5,
+        cMutualFund = 6,
+        cMoneyMarketFund = 7,
+        cIndexOption = 8,
+        cCash = 9,
+        cBond = 10,
+        cSpread = 11,
+        cForex = 12
+    }
+
+    public enum tagTSCURRENCY
+    {
+        USD = 0,
+        EUR = 1,
+        GBP = 2,
+        JPY = 3,
+        CHF = 4,
+        CAD = 5,
+        AUD = 6
+    }
 }
