@@ -76,11 +76,11 @@ namespace DormeMex.views.tree {
         /// SignalList, 5 Signal, 6 SymbolList. Returns null for any other context type.
         /// </summary>
         public TreeViewActorBase GetActorForContext(ICurrentContext _ctx) {
-            if (_ctx is PortfolioCommon.CurrentStrategyContext) return actors[0];
-            if (_ctx is PortfolioCommon.CurrentSymbolsContext) return actors[1];
-            if (_ctx is PortfolioCommon.CurrentSignalsContext) return actors[4];
-            if (_ctx is PortfolioCommon.CurrentSymbolListContext) return actors[5];
-            if (_ctx is PortfolioCommon.CurrentSignalListContext) return actors[3];
+            if (_ctx is PortfolioCommon.CurrentStrategyContext) return actors[1];
+            if (_ctx is PortfolioCommon.CurrentSymbolsContext) return actors[2];
+            if (_ctx is PortfolioCommon.CurrentSignalsContext) return actors[5];
+            if (_ctx is PortfolioCommon.CurrentSymbolListContext) return actors[6];
+            if (_ctx is PortfolioCommon.CurrentSignalListContext) return actors[4];
             return null;
         }
         public ICurrentContext GetContextForNode(Node _node) {
