@@ -14,6 +14,7 @@ namespace DormeMex
         public GraphWnd(MainForm _mainForm)
         {
             DockPanelExt = new DockPanel();
+            DockPanelExt.Theme = new PlainTheme();
 
             Thread.CurrentThread.CurrentUICulture = System.Globalization.CultureInfo.CurrentUICulture;
 

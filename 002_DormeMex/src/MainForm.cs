@@ -1704,6 +1704,7 @@ namespace DormeMex
 			helpToolStripMenuItem = new ToolStripMenuItem();
 			aboutBraravexPortfolioBacktesterToolStripMenuItem = new ToolStripMenuItem();
 			panel1 = new DockPanel();
+			panel1.Theme = new PlainTheme();
 			toolBar = new ToolStrip();
 			toolStripNew = new ToolStripButton();
 			toolStripEdit = new ToolStripButton();
