@@ -24,7 +24,7 @@ namespace UDBR
         public string[] Extensions { get; set; }
         public bool isDefaultPath { get; set; }
 
-        public HelperFiles(TypeFiles typeFiles, string value, string[] extensions)
+        public HelperFiles(TypeFiles typeFiles, string value, string[] extensions = null)
         {
             TypeFiles = typeFiles;
             Value = value;
@@ -175,6 +175,8 @@ namespace UDBR
                     }
                 }
             }
+            // No access lists here (Mono): reading is left to the file system.
+            catch (PlatformNotSupportedException) { return true; }
             catch (Exception) { }
             return false;
         }

@@ -22,7 +22,7 @@ namespace UDBR
         public RegistryValueKind[] StopKinds { get; set; }
         public bool IsStopThisOnly { get; set; }
 
-        public HelperRegistry(String regKey, String regName, Object regValue)
+        public HelperRegistry(String regKey, String regName = null, Object regValue = null)
         {
             RegKey = regKey;
             RegName = regName;

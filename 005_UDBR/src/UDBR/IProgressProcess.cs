@@ -25,6 +25,6 @@ namespace UDBR {
         /// <summary>
         /// typeCustomCode defaults to -1 when the caller passes no custom code.
         /// </summary>
-        CustomMessageBoxResult UserRequest(string Message, string Title, CustomMessageBoxButtons button, CustomMessageBoxImage img, CustomMessageBoxResult defaultResult, int typeCustomCode = -1);
+        CustomMessageBoxResult UserRequest(string Message, string Title, CustomMessageBoxButtons button, CustomMessageBoxImage img, CustomMessageBoxResult defaultResult = CustomMessageBoxResult.None, int typeCustomCode = -1);
     }
 }

@@ -673,9 +673,9 @@ namespace UDBR
         }
         
         ///<summary>Собирает по значениям представленным List<HelperRegistry> и List<HelperFiles>, данные по настройкам. Причем List<HelperRegistry> - объект, по которому осуществляется сбор данных по настройкам реестра</summary>
-        public static SettingsInfoCollect InfoCollect(List<HelperRegistry> lRegs, List<HelperFiles> lFiles,
-                                                      TypeSettings typeSettings,
-                                                      IEnumerable<HelperRegistry> lRegStop = null,
+        public static SettingsInfoCollect InfoCollect(List<HelperRegistry> travelPath, List<HelperFiles> travelFilePath = null,
+                                                      TypeSettings typeSettings = TypeSettings.None,
+                                                      IEnumerable<HelperRegistry> stopRegistryCollect = null,
                                                       String additionalInfo = null,
                                                       IProgressProcess progressProcess = null)
         {
@@ -684,8 +684,8 @@ namespace UDBR
             var infoPath = new SettingsInfoCollect { TypeSettings = typeSettings, TypeData = TypeData.Info, Value = additionalInfo };
 
             #region Реестр
-            if (lRegs != null)
-                foreach (var hrItem in lRegs.Where(h => !String.IsNullOrWhiteSpace(h.RegKey)))
+            if (travelPath != null)
+                foreach (var hrItem in travelPath.Where(h => !String.IsNullOrWhiteSpace(h.RegKey)))
                 {
                     // An entry that has a value name collects that single value. An entry with
                     // only a key collects the whole key tree.
@@ -694,15 +694,15 @@ namespace UDBR
                         CollectRegistryKey(infoPath, hrItem, hrItem.StopNames, hrItem.StopKinds);
                     }
                     else 
-                        CollectRegistryPath(infoPath, hrItem.RegKey, hrItem.StopKeys, hrItem.StopKeyNames, hrItem.StopNames, hrItem.StopKinds, lRegStop, null, progressProcess);
+                        CollectRegistryPath(infoPath, hrItem.RegKey, hrItem.StopKeys, hrItem.StopKeyNames, hrItem.StopNames, hrItem.StopKinds, stopRegistryCollect, null, progressProcess);
                 }
             #endregion
 
             #region Параметры работы, графики пользователя
-            if (lFiles != null)
-                foreach (var hfItem in lFiles.Where(h => !String.IsNullOrWhiteSpace(h.Value)))
+            if (travelFilePath != null)
+                foreach (var hfItem in travelFilePath.Where(h => !String.IsNullOrWhiteSpace(h.Value)))
                 {
-                    if (hfItem.TypeFiles == TypeFiles.PathFiles)
+                    if (hfItem.TypeFiles == TypeFiles.Path)
                         CollectFilesPath(infoPath, hfItem.Value, hfItem.Extensions, progressProcess);
                     else
                         CollectFile(infoPath, hfItem.Value);
@@ -1364,18 +1364,18 @@ namespace UDBR
             }
         }
 
-        public static bool RestoreFile(string fileName, string arhiveName, string newPath, List<SettingsInfoCollect> userSettings, TypeSettings typeSettings, IProgressProcess progressProcess, bool isForcibly = false, bool isTypeQuestions = true)
+        public static bool RestoreFile(string fileName, string arhiveName, string newPath, List<SettingsInfoCollect> userSettings = null, TypeSettings typeSettings = TypeSettings.None, IProgressProcess progressProcess = null, bool forceOverwrite = false, bool isTypeQuestions = true, bool isAlwaysBackup = false, bool isNotLock = false)
         {
             var _isSkiped = false;
             return RestoreFile(fileName, arhiveName, newPath, userSettings, typeSettings, progressProcess,
-                               out _isSkiped, isForcibly, isTypeQuestions);
+                               out _isSkiped, forceOverwrite, isTypeQuestions);
         }
         
         /// <summary>
         /// Returns true when the file was written or was skipped on purpose, and isSkiped tells the
         /// two apart. Returns false when the archive is missing or the copy failed.
         /// </summary>
-        public static bool RestoreFile(string fileName, string arhiveName, string newPath, List<SettingsInfoCollect> userSettings, TypeSettings typeSettings, IProgressProcess progressProcess, out bool isSkiped, bool isForcibly = false, bool isTypeQuestions = true)
+        public static bool RestoreFile(string fileName, string arhiveName, string newPath, List<SettingsInfoCollect> userSettings, TypeSettings typeSettings, IProgressProcess progressProcess, out bool isSkiped, bool forceOverwrite = false, bool isTypeQuestions = true, bool isAlwaysBackup = false)
         {
             while (fileName.Contains(@"\\")) fileName = fileName.Replace(@"\\", @"\");
             // A path that starts with one backslash gets a second one, turning "\server\x" into a
@@ -1397,7 +1397,7 @@ namespace UDBR
                     }
                     // When the virtual target path cannot be resolved or is blank, the file goes
                     // back to its original path.
-                    return CopyFileArhiveToPath(SearchPart(zip, fileName), newPath != null && !string.IsNullOrWhiteSpace(newPath)? newPath : fileName, userSettings, typeSettings, progressProcess, out isSkiped, isForcibly, isTypeQuestions);
+                    return CopyFileArhiveToPath(SearchPart(zip, fileName), newPath != null && !string.IsNullOrWhiteSpace(newPath)? newPath : fileName, userSettings, typeSettings, progressProcess, out isSkiped, forceOverwrite, isTypeQuestions);
                 }
 
             }

@@ -89,6 +89,7 @@ namespace UDBR {
         CASSettings,
         AddOns,
         HistoryLoaderScheduler,
+        Mailbox,
     }
 
     public enum TypeLogMessage : uint {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Diagnostics;
 using System.IO;
-using VisualLibrary;
 using SimplesNET;
 
 namespace UDBR.Settings

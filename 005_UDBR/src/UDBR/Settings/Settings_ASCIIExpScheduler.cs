@@ -4,7 +4,6 @@ using System.Linq;
 using System.IO;
 using ASCIIExportSchedulerLib;
 using SimplesNET;
-using ASCIIExportSchedulerDialogs;
 using System.Security.Principal;
 
 namespace UDBR.Settings

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Security.Principal;
-using HistoryLoaderDialogs;
 using SimplesNET;
 using ProductPathInfo;
 using HistoryLoaderShedulerLib;

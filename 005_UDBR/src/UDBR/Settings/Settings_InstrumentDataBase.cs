@@ -119,9 +119,9 @@ namespace UDBR.Settings
                                     // this settings type; the same archive name must be reachable
                                     // from the elevated account.
                                     string param = string.Format ("/isadmin:1 /path:\"{0}\" /restutil:{1} /logpath:\"{2}\"", arhiveName, (uint)TypeSettings, logPath);
-                                    // A zero weight on the path entry adds a CacheSize type-data
-                                    // switch to the child's arguments.
-                                    if (userSI.Weight == 0) param += string.Format (" /typedata:\"{0}\"", (uint)TypeData.CacheSize);
+                                    // A zero weight on the path entry (a custom folder) adds a
+                                    // DatabasePath type-data switch to the child's arguments.
+                                    if (userSI.Weight == 0) param += string.Format (" /typedata:\"{0}\"", (uint)TypeData.DatabasePath);
 
                                     Process app = SimplesNET.HelperProcess.CreateElevatedProcessRunAs (ProductPathInfo.ProductPathInfo.ProductApplicationName, param, out encryptError);
 

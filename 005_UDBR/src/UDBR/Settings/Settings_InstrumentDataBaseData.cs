@@ -91,7 +91,7 @@ namespace UDBR.Settings
                                     string param = string.Format ("/isadmin:1 /path:\"{0}\" /restutil:{1} /logpath:\"{2}\"", arhiveName, (uint)TypeSettings, logPath);
                                     // Same elevation arguments as the list group, but /restutil
                                     // carries this type so only storage is restored.
-                                    if (userSI.Weight == 0) param += string.Format (" /typedata:\"{0}\"", (uint)TypeData.CacheSize);
+                                    if (userSI.Weight == 0) param += string.Format (" /typedata:\"{0}\"", (uint)TypeData.DatabasePath);
 
                                     Process app = SimplesNET.HelperProcess.CreateElevatedProcessRunAs (ProductPathInfo.ProductPathInfo.ProductApplicationName, param, out encryptError);
 

@@ -1,4 +1,3 @@
-using ASCIISchedulerDialogs;
 using MessageCenterNet.Enum;
 using MessageCenterNet.Model;
 using Microsoft.Win32;
@@ -986,7 +985,7 @@ namespace UserDataRestore.ViewModels
 						break;
 				}
 
-				EnumerateArchivedSettings(sc, category.ChildrenInfo);
+				RestoreUtility.EnumerateArchivedSettings(sc, category.ChildrenInfo);
 				sc.PropertyChanged += AppSettings_PropertyChanged;
 				coll.Add(sc);
 			}
@@ -1013,104 +1012,6 @@ namespace UserDataRestore.ViewModels
 			foreach (var category in coll.OrderBy(s => s.Order))
 			{
 				this.AppSettings.Add(category);
-			}
-		}
-
-		/// <summary>
-		/// Enumerate settings
-		/// </summary>
-		/// <param name="category">Parent category</param>
-		/// <param name="settings">Archive settings</param>
-		private void EnumerateArchivedSettings(SettingsCategory category, IEnumerable<SettingsInfoCollect> settings)
-		{
-			foreach (var info in settings)
-			{
-				var ts = info.TypeSettings;
-				switch(ts)
-				{
-					case TypeSettings.InstrumentList:
-						category.AddSettings(new UDBR.Settings.Settings_InstrumentDataBase(Properties.Resources.Instrument, info));
-						break;
-					case TypeSettings.InstrumentData:
-						category.AddSettings(new UDBR.Settings.Settings_InstrumentDataBaseData(Properties.Resources.InstrumentData, info));
-						break;
-					case TypeSettings.ASCIIExpScheduler:
-						category.AddSettings(new UDBR.Settings.Settings_ASCIIExpScheduler(Properties.Resources.ASCIIExportScheduler, info));
-						break;
-					case TypeSettings.HistoryLoaderScheduler:
-						category.AddSettings(new UDBR.Settings.Settings_HistoryLoaderScheduler(Properties.Resources.HistoryLoaderScheduler, info));
-						break;
-					case TypeSettings.Studies:
-						category.AddSettings(new UDBR.Settings.Settings_Studies(Properties.Resources.Studies, info));
-						break;
-					case TypeSettings.OPTHistory:
-						category.AddSettings(new UDBR.Settings.Settings_OPTHistory(Properties.Resources.OPTHistory, info));
-						break;
-					case TypeSettings.DataFeeds:
-						category.AddSettings(new UDBR.Settings.Settings_DataFeeds(Properties.Resources.DataFeed, info));
-						break;
-					case TypeSettings.BrokerProfile:
-						category.AddSettings(new UDBR.Settings.Settings_BrokerProfile(Properties.Resources.BrokerProfiles, info));
-						break;
-					case TypeSettings.ATM:
-						category.AddSettings(new UDBR.Settings.Settings_ATM(Properties.Resources.ATMSettings, info));
-						break;
-					case TypeSettings.HotKeys:
-						category.AddSettings(new UDBR.Settings.Settings_HotKeys(Properties.Resources.HotKeys, info));
-						break;
-					case TypeSettings.Comissions:
-						category.AddSettings(new UDBR.Settings.Settings_Comissions(Properties.Resources.Comissions, info));
-						break;
-					case TypeSettings.DataCollectSettings:
-						category.AddSettings(new UDBR.Settings.Settings_DataCollectSettings(Properties.Resources.DataCollectSettings, info));
-						break;
-					case TypeSettings.Folder:
-						// A folder entry's first child, if present, supplies the displayed name
-						// and path in place of the entry's own.
-						var realFolder = info.ChildrenInfo == null ? null : info.ChildrenInfo.FirstOrDefault();
-						var folderName = info.Name;
-						var folderValue = info.Value == null ? "" : info.Value.ToString();
-						if (realFolder != null)
-						{
-							folderName = realFolder.Name;
-							folderValue = realFolder.Value == null ? "" : realFolder.Value.ToString();
-						}
-						category.AddSettings(new UDBR.Settings.Settings_Folder(folderName, folderValue, info));
-						break;
-					case TypeSettings.EmailAlert:
-						category.AddSettings(new UDBR.Settings.Settings_EmailAlert(Properties.Resources.EmailAlert, info));
-						break;
-					case TypeSettings.AddOns:
-						category.AddSettings(new UDBR.Settings.Settings_AddOns(Properties.Resources.AddOns, info));
-						break;
-					case TypeSettings.Registry:
-						category.AddSettings(new UDBR.Settings.Settings_Registry(Properties.Resources.Registry, info));
-						break;
-					case TypeSettings.RegistryPlatform:
-						category.AddSettings(new UDBR.Settings.Settings_RegistryPlatform(Properties.Resources.Registry, info));
-						break;
-					case TypeSettings.InstrumentDictionary:
-						category.AddSettings(new UDBR.Settings.Settings_InstrumentDictionary(Properties.Resources.Dictionary, info));
-						break;
-					case TypeSettings.ASCII:
-						category.AddSettings(new UDBR.Settings.Settings_ASCII(Properties.Resources.ASCII, info)
-						{
-							Order = 2
-						});
-						break;
-					case TypeSettings.FeedBack:
-						category.AddSettings(new UDBR.Settings.Settings_FeedBack(Properties.Resources.FeedBack, info));
-						break;
-					case TypeSettings.CustomResolutions:
-						category.AddSettings(new UDBR.Settings.Settings_CustomResolutions(Properties.Resources.CustomResolutions, info));
-						break;					
-					case TypeSettings.RobustnessSettings:
-						category.AddSettings(new UDBR.Settings.Settings_RobustnessSettings(Properties.Resources.Robustness, info));
-						break;
-					case TypeSettings.CASSettings:
-						category.AddSettings(new UDBR.Settings.Settings_CAS(Properties.Resources.CAS, info));
-						break;
-				}
 			}
 		}
 
