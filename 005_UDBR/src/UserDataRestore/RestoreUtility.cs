@@ -72,7 +72,7 @@ namespace UserDataRestore
 		/// </summary>
 		/// <param name="category">Parent category</param>
 		/// <param name="settings">Archive settings</param>
-		internal static void EnumerateArchivedSettings(SettingsCategory category, IEnumerable<SettingsInfoCollect> settings)
+		public static void EnumerateArchivedSettings(SettingsCategory category, IEnumerable<SettingsInfoCollect> settings)
 		{
 			foreach (var info in settings)
 			{
