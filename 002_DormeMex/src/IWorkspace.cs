@@ -1,5 +1,4 @@
 using PMAdapterInterface.portfolio;
-using EvenixteTo;
 
 namespace DormeMex
 {

@@ -1,10 +1,7 @@
 using DormeMex.views;
 using PMAdapterInterface;
 using PMAdapterInterface.environment;
-using PMAdapterInterface.helper;
 using PMAdapterInterface.portfolio;
-using PMAdapterInterface.symbolInfo;
-using PortfolioManager;
 using ProductPathInfo;
 
 #region using directives

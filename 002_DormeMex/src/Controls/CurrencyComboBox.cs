@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Parameters.GenericParams;
 using System.Windows.Forms;
 using PMAdapterInterface.environment;
 using PMAdapterInterface.portfolio;

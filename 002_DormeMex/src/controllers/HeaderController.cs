@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using SourceGrid.Cells.Controllers;
 using DormeMex.commands;
-using DormeMex.resources;
 using PortfolioCommon;
 using DormeMex.views;
 

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using DormeMex.commands;
 using PMAdapterInterface.commands;
 using DormeMex_Strings = DormeMex.Strings;
-using DormeMex.commands.advanced;
 
 using BugSlayerClientNET;
 using CSGeneratorEnums;

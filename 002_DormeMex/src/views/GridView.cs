@@ -4,7 +4,6 @@ using DevAge.ComponentModel;
 using DevAge.Drawing;
 using DevAge.Drawing.VisualElements;
 using DormeMex.controllers;
-using DormeMex.myWarnings;
 using DormeMex.Strings;
 using PMAdapterInterface;
 using PMAdapterInterface.portfolio;

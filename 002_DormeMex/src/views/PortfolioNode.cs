@@ -4,7 +4,6 @@ using System.Drawing;
 
 using Aga.Controls.Tree;
 
-using PMAdapterInterface.messages;
 using PMAdapterInterface.portfolio;
 
 using DormeMex.Strings;

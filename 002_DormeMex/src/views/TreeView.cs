@@ -10,7 +10,6 @@ using DormeMex.commands;
 using DormeMex.controllers;
 using DormeMex.Controls;
 using DormeMex.views.tree;
-using DormeMex.Windows;
 using PMAdapterInterface.commands;
 using PMAdapterInterface.environment;
 using PMAdapterInterface.portfolio;

@@ -7,7 +7,6 @@ using SimplesNET;
 using ResourceUtils = PowerLanguage.ResourceUtils;
 using StringEx = PowerLanguage.StringEx;
 using PowerLanguage;
-using PowerLanguage.Language;
 using SourceGrid=global::SourceGrid;
 using DormeMex.ViewInstruments;
 

@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Collections.Specialized;
-using Calculations;
-using Calculations.SignalsInfo;
 using DormeMex.Interfaces;
 using SimplesNET;
 

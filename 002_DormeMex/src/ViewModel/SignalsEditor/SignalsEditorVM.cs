@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Linq.Expressions;
 using System.Collections.Specialized;
 using System.Linq;
-using Calculations.SignalsInfo;
 using DormeMex.Helper;
 using DormeMex.Interfaces;
 using SimplesNET;

@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Linq.Expressions;
-using Calculations;
-using Calculations.SignalsInfo;
 using DormeMex.Interfaces;
 using SimplesNET;
 

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Aga.Controls.Tree;
 using DormeMex.Controls;
-using DormeMex.Windows;
 using PMAdapterInterface.environment;
 using PMAdapterInterface;
 using DormeMex.controllers;
