@@ -39,7 +39,7 @@ namespace SimplesNET
         /// <summary>
         /// An empty name tells the bindings that every property changed.
         /// </summary>
-        protected void OnPropertyChangedEmpty()
+        protected internal void OnPropertyChangedEmpty()
         {
             RaisePropertyChanged(string.Empty);
         }
