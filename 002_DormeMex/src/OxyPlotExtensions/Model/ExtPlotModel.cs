@@ -15,7 +15,7 @@ namespace OxyPlotExtensions.Model {
     /// Returns null when the point is outside the plot area or no series is visible. Otherwise it
     /// returns the visible series whose polyline is nearest the point.
     /// </summary>
-    public override Series GetSeriesFromPoint(ScreenPoint point, double limit = 100.0) {
+    public new Series GetSeriesFromPoint(ScreenPoint point, double limit = 100.0) {
       if (this.Series == null || !this.Series.Where(s => s.IsVisible).Any() || point.X < this.PlotArea.Left || point.X > this.PlotArea.Left + this.PlotArea.Width || point.Y < this.PlotArea.Top || point.Y > this.PlotArea.Top + this.PlotArea.Height) {
         return null;
       }

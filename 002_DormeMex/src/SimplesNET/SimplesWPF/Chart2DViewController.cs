@@ -8,16 +8,24 @@ namespace SimplesNET.SimplesWPF {
   /// tracking or panning.
   /// </summary>
   public class Chart2DViewController : PlotController {
+    /// <summary>
+    /// Selects the series nearest the pressed point, so its SelectionChanged fires.
+    /// </summary>
+    private static readonly IViewCommand<OxyMouseDownEventArgs> SeriesSelect = new DelegatePlotCommand<OxyMouseDownEventArgs>((view, controller, args) => {
+      var model = view.ActualModel as OxyPlotExtensions.Model.ExtPlotModel;
+      model?.GetSeriesFromPoint(args.Position)?.Select();
+    });
+
     public Chart2DViewController() {
       this.UnbindMouseDown(OxyMouseButton.Right);
       this.UnbindMouseDown(OxyMouseButton.Left);
 
       // Both bindings stay because BindCore below adds without removing earlier ones, and commands
       // run in the order they were bound.
-      this.BindMouseDown(OxyMouseButton.Right, PlotCommands.SeriesSelect);
+      this.BindMouseDown(OxyMouseButton.Right, SeriesSelect);
       this.BindMouseDown(OxyMouseButton.Right, PlotCommands.SnapTrack);
 
-      this.BindMouseDown(OxyMouseButton.Left, PlotCommands.SeriesSelect);
+      this.BindMouseDown(OxyMouseButton.Left, SeriesSelect);
       this.BindMouseDown(OxyMouseButton.Left, PlotCommands.PanAt);
 
       this.UnbindKeyDown(OxyKey.C, OxyModifierKeys.Control | OxyModifierKeys.Alt);
@@ -28,7 +36,7 @@ namespace SimplesNET.SimplesWPF {
     /// </summary>
     /// <param name="gesture">The gesture.</param>
     /// <param name="command">The command.</param>
-    protected override void BindCore(OxyInputGesture gesture, IViewCommand command) {
+    public override void Bind(OxyMouseDownGesture gesture, IViewCommand<OxyMouseDownEventArgs> command) {
       //Bind specific gesture and command
       if (command != null) {
         // A null command adds nothing, and an existing binding for the gesture is kept.

@@ -117,7 +117,7 @@ namespace DormeMex.ViewModel.Chart2D
             get 
             {
                 // True when any axis has been zoomed or panned away from its default view.
-                return Model.Axes.Any(a => !a.IsViewDefault);
+                return Model.Axes.Any(a => !a.IsViewDefault());
             }
         }
 
@@ -323,8 +323,8 @@ namespace DormeMex.ViewModel.Chart2D
                         ToolTip = Properties.Resources.Oxy_toolTip,
                         MarkerType = OxyPlot.MarkerType.None,
                         MarkerFill = OxyPlot.Wpf.ConverterExtensions.ToOxyColor(System.Windows.Media.Colors.Black),
-                        Smooth = false,
-                        MaxCountMarkers = 20,
+                        InterpolationAlgorithm = null,
+                        MarkerResolution = 20,
                         CanTrackerInterpolatePoints = false
                     };                    
                     ls.SelectionChanged += LsOnSelectionChanged;
@@ -386,7 +386,6 @@ namespace DormeMex.ViewModel.Chart2D
         {
             if (!_container.Empty)
             {
-                Model.PlotView.SuspendLayout();
                 _container.UpdateLines();
                 foreach (var pointsList in _container.AllLines)
                 {
@@ -398,7 +397,6 @@ namespace DormeMex.ViewModel.Chart2D
                 IsChartsViewLastDay = _ts.TotalDays > 1;
                 IsChartsViewLastHour = _ts.TotalHours > 1;
                 CreateAxes(isResetYAxes);
-                Model.PlotView.ResumeLayout();
                 Model.InvalidatePlot(true);
             }
         }
@@ -810,7 +808,7 @@ namespace DormeMex.ViewModel.Chart2D
                     {
                         // The plot is rendered at its current on-screen size on a white background
                         // before the watermark is applied.
-                        BitmapSource bitmap = new OxyPlot.Wpf.PngExporter { Width = (int)Model.Width, Height = (int)Model.Height, Background = OxyColors.White }.ExportToBitmap(Model.PlotView.RenderCanvas);
+                        BitmapSource bitmap = new OxyPlot.Wpf.PngExporter { Width = (int)Model.Width, Height = (int)Model.Height, Background = OxyColors.White }.ExportToBitmap(Model);
                         Clipboard.SetImage(WaterMark.FlushWaterMarks2BitMapSource(bitmap));
                     });
             }
@@ -829,7 +827,7 @@ namespace DormeMex.ViewModel.Chart2D
                         var _result = dlg.ShowDialog();
                         if (_result == true)
                         {
-                            BitmapSource bitmap = new OxyPlot.Wpf.PngExporter { Width = (int)Model.Width, Height = (int)Model.Height, Background = OxyColors.White }.ExportToBitmap(Model.PlotView.RenderCanvas);
+                            BitmapSource bitmap = new OxyPlot.Wpf.PngExporter { Width = (int)Model.Width, Height = (int)Model.Height, Background = OxyColors.White }.ExportToBitmap(Model);
                             WaterMark.FlushWaterMarks2PNGFile(bitmap, dlg.FileName);
                         }
                     });
