@@ -758,6 +758,22 @@ namespace DormeMex.views
 
         }
 
+        /// <summary>
+        /// The main header cells look like the strategy headers (StrategyGridView.InitHeaderCellView).
+        /// </summary>
+        private void InitHeaderCellView()
+        {
+            var headerBorder = new RectangleBorder(new BorderLine(Color.FromKnownColor(KnownColor.ControlDarkDark)), new BorderLine(Color.FromKnownColor(KnownColor.ControlDarkDark)));
+            headerView = new SourceGrid.Cells.Views.Cell()
+            {
+                Font = new Font(grid.Font, FontStyle.Regular),
+                Background = new DevAge.Drawing.VisualElements.ColumnHeader() { Border = headerBorder, BackColor = Color.FromKnownColor(KnownColor.Control), BackgroundColorStyle = DevAge.Drawing.BackgroundColorStyle.Linear },
+                ForeColor = Color.Black,
+                ImageAlignment = DevAge.Drawing.ContentAlignment.MiddleCenter,
+                TextAlignment = DevAge.Drawing.ContentAlignment.MiddleCenter
+            };
+        }
+
         private void InitCellViews()
         {
             incompatibleDataRangeSymbolViewOdd.Background = new BackgroundLinearGradient(System.Drawing.Color.FromArgb(255, 234, 232, 227), System.Drawing.Color.FromArgb(255, 255, 255, 255), 90F);
