@@ -8,6 +8,7 @@ using DormeMex.myWarnings;
 using DormeMex.Strings;
 using PMAdapterInterface;
 using PMAdapterInterface.portfolio;
+using environment = PMAdapterInterface.environment;
 using PortfolioCommon.dialogs;
 using PowerLanguage;
 using PortfolioCommon;

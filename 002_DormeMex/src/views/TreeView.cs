@@ -13,6 +13,7 @@ using DormeMex.views.tree;
 using DormeMex.Windows;
 using PMAdapterInterface.commands;
 using PMAdapterInterface.environment;
+using PMAdapterInterface;
 using PMAdapterInterface.portfolio;
 using Node = Aga.Controls.Tree.Node;
 
@@ -163,7 +164,7 @@ namespace DormeMex.views
 			var node = ((PortfolioNode)tree.CurrentNode.Tag);
 			// Only strategy nodes can be renamed in place; the editor is cancelled for every other
 			// node type.
-			if (node.ModelNodeType != PortfolioModelNodeType.PortfolioStrategy)
+			if (node.ModelNodeType != PortfolioNode.ModelType.Strategy)
 				e.Cancel = true;
 		}
 

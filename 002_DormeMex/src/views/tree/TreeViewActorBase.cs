@@ -189,7 +189,7 @@ namespace DormeMex.views.tree
 
     public override ICurrentContext GetContextForNode( Node _node )
     {
-      return new CurrentStrategyContext( _node.Index );
+      return new PortfolioCommon.CurrentStrategyContext( _node.Index );
     }
 
     public override void Select()
@@ -215,7 +215,7 @@ namespace DormeMex.views.tree
 
     public override ICurrentContext GetSelectionAsCurrentContext()
     {
-      return new CurrentStrategyContext( tree.SelectedNode.Index );
+      return new PortfolioCommon.CurrentStrategyContext( tree.SelectedNode.Index );
     }
 
     public override bool CanSelect( Node _node )
