@@ -5,6 +5,7 @@ using DormeMex.commands;
 using DormeMex.views;
 using WeifenLuo.WinFormsUI.Docking;
 using SourceGrid;
+using PortfolioCommon;
 using DormeMex.Controls;
 using DormeMex.Properties;
 using DormeMex.windows;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
 using Microsoft.Win32;
+using SimplesNET.GridUISettings;
 
 namespace PortfolioCommon
 {
@@ -92,9 +93,13 @@ namespace PortfolioCommon
         public ColSettings(List<ColWidth> cols) { Cols = cols; }
     }
 
+    /// <summary>How the real-time grids look, kept in the registry.</summary>
     public class GlobalSettings
     {
         public static readonly GlobalSettings Instance = new GlobalSettings();
+
+        public readonly GridSettingsRegistry RTPerfomance_Grid = new GridSettingsRegistry("AlviZo\\RTPerformance");
+        public readonly GridSettingsRegistry RTAutoTrading_Grid = new GridSettingsRegistry("AlviZo\\RTAutoTrading");
 
         GlobalSettings() { }
     }

@@ -4,6 +4,7 @@ using PMAdapterInterface.environment;
 using PMAdapterInterface.portfolio;
 
 [assembly: InternalsVisibleTo("AlviZo.Tests")]
+[assembly: InternalsVisibleTo("AlviZo.Tests.BackEnd")]
 
 namespace PortfolioManagerAdapter
 {

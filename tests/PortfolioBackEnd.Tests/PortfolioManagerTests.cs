@@ -8,7 +8,7 @@ using PMAdapterInterface.portfolio;
 using PortfolioManagerAdapter;
 using Xunit;
 
-namespace AlviZo.Tests
+namespace PortfolioBackEnd.Tests
 {
     /// <summary>The application's environment without its main window: the manager comes from the creator, as MainForm passes it.</summary>
     class TestEnvironment : PortfolioCommon.Environment
