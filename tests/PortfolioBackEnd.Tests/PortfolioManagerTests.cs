@@ -119,6 +119,8 @@ namespace PortfolioBackEnd.Tests
             env.ChangesNotifier.Subscribe(ChangesCategory.ErroneousRowsChanged, errors.Add);
             env.ChangesNotifier.Subscribe(ChangesCategory.SwitchRTModeOn, modes.Add);
             env.ChangesNotifier.Subscribe(ChangesCategory.eModeToDefault, modes.Add);
+            bool runSeenByViews = false;
+            env.ChangesNotifier.Subscribe(ChangesCategory.eModeChanged, _ => runSeenByViews = pm.ATRT != null);
             var grid = pm.Strategies[0].Grid;
             grid.Symbols[0, 0] = Symbol("MSFT");
             grid.Symbols[1, 1] = Symbol("QQQ");
@@ -132,7 +134,7 @@ namespace PortfolioBackEnd.Tests
             pm.Commands.GetCommand(CommandID.RTBackTest).Do();
             Assert.Equal(Mode.eModeRT, env.CurrentMode);
             Assert.Equal(Mode.eModeRT, modes.Single());
-            Assert.NotNull(pm.ATRT);
+            Assert.True(runSeenByViews);
             Assert.False(pm.Commands.GetCommand(CommandID.BackTest).GetIsEnabled(true));
             var signal = pm.Strategies[0].Signals.Add("Stop", null);
             Assert.Throws<InvalidOperationException>(() => signal.Enabled = false);

@@ -79,21 +79,23 @@ namespace TradingEngine
         {
             if (Running != null)
                 throw new InvalidOperationException("A real-time run is active.");
-            Started?.Invoke(kind);
-            switch (kind)
+            if (kind == RunKind.RealTime || kind == RunKind.AutoTrading)
             {
-                case RunKind.BackTest:
-                    Reports[ReportKind.Performance] = summary;
-                    if (UseCache)
-                        CacheTime = DateTime.Now;
-                    break;
-                case RunKind.Optimization:
-                    Reports[ReportKind.Optimization] = summary;
-                    Reports[ReportKind.WFO] = summary;
-                    break;
-                default:
-                    Running = kind;
-                    return;
+                Running = kind;
+                Started?.Invoke(kind);
+                return;
+            }
+            Started?.Invoke(kind);
+            if (kind == RunKind.BackTest)
+            {
+                Reports[ReportKind.Performance] = summary;
+                if (UseCache)
+                    CacheTime = DateTime.Now;
+            }
+            else
+            {
+                Reports[ReportKind.Optimization] = summary;
+                Reports[ReportKind.WFO] = summary;
             }
             Stopped?.Invoke(kind);
         }
