@@ -24,6 +24,7 @@ namespace DormeMex.windows.PortfolioSettings
             ClientSize = new Size(300, 100);
 
             var label = new Label { Text = "Select the default currency of new portfolios:", Location = new Point(12, 12), AutoSize = true };
+            comboBoxCurrency.Name = "currency";
             comboBoxCurrency.DropDownStyle = ComboBoxStyle.DropDownList;
             comboBoxCurrency.Bounds = new Rectangle(12, 36, 276, 21);
             // The choice is only read back here; the caller saves it.
