@@ -7,6 +7,7 @@ using DormeMex.controllers;
 using DormeMex.Strings;
 using PMAdapterInterface;
 using PMAdapterInterface.portfolio;
+using environment = PMAdapterInterface.environment;
 using PortfolioCommon.dialogs;
 using PowerLanguage;
 using PortfolioCommon;
