@@ -24,5 +24,26 @@ namespace SimplesNET
             }
             return isAny;
         }
+
+        public static void ForEach<T>(this IEnumerable<T> source, Action<T> action)
+        {
+            foreach (T item in source)
+                action(item);
+        }
+
+        /// <summary>
+        /// Position of the first item equal to value, or -1.
+        /// </summary>
+        public static int IndexOf<T>(this IEnumerable<T> source, T value)
+        {
+            int index = 0;
+            foreach (T item in source)
+            {
+                if (EqualityComparer<T>.Default.Equals(item, value))
+                    return index;
+                ++index;
+            }
+            return -1;
+        }
     }
 }

@@ -36,6 +36,8 @@ using DormeMex;
 using DormeMex.Common;
 using DormeMex.menus;
 using DormeMex.controllers;
+using EUIElementType = CSGeneratorEnums.EUIElementType;
+using OpenFileDialog = System.Windows.Forms.OpenFileDialog;
 
 namespace DormeMex
 {

@@ -9,6 +9,7 @@ using BugSlayerClientNET;
 
 using CSGeneratorEnums;
 using eltavio;
+using EUIElementType = CSGeneratorEnums.EUIElementType;
 
 namespace DormeMex.menus
 {

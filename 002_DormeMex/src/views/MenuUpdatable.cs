@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using DormeMex.commands;
 using PMAdapterInterface.commands;
 using PMAdapterInterface.environment;
+using EUIElementType = CSGeneratorEnums.EUIElementType;
 
 
 

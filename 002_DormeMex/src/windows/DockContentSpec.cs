@@ -8,6 +8,7 @@ using DormeMex.commands;
 using DormeMex.menus;
 using PMAdapterInterface.environment;
 using WeifenLuo.WinFormsUI.Docking;
+using EUIElementType = CSGeneratorEnums.EUIElementType;
 
 #endregion
 

@@ -36,7 +36,7 @@ namespace DormeMex.views.tree
         {
             var nodeType = PortfolioNode.NodeType(_node);
             return nodeType == PortfolioNode.ModelType.SymbolList ||
-                nodeType == PortfolioNode.ModelType.Model ||
+                nodeType == PortfolioNode.ModelType.Strategy ||
                 nodeType == PortfolioNode.ModelType.TrSymbol;
         }
 
