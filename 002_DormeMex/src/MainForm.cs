@@ -82,7 +82,8 @@ namespace DormeMex
 		private bool m_bAuthRejected;
 		private SynchronizationContextExt syncContext;
 		private SimplesWPF.WinFormsWindowState _formState;
-		private PEditorWinFormsProxyControl _editor;
+		// A PEditorWinFormsProxyControl; typed late-bound so that this form loads under Mono, which has no WPF.
+		private dynamic _editor;
 		private TableLayoutPanel _wpfHostPanel;
 
 		private const int FSO_CHECK_MAINFRAME_ALIVE = 1;
@@ -171,7 +172,8 @@ namespace DormeMex
 
 			// Registers this process's shutdown order and flags with the system through the Win32
 			// call declared above.
-			MainForm.SetProcessShutdownParameters( 641, 1 );
+			if( System.Environment.OSVersion.Platform == PlatformID.Win32NT )
+				MainForm.SetProcessShutdownParameters( 641, 1 );
 
 			_formState = SimplesWPF.WinFormsWindowState.AppendState( this, "AlviZo", "Main", true, true, false );
 			// Resetting to defaults clears the stored regular and RT layouts.
@@ -1039,7 +1041,7 @@ namespace DormeMex
 			_wpfHostPanel.ColumnStyles.Add( new ColumnStyle( SizeType.Percent, 100 ) );
 			_wpfHostPanel.RowStyles.Add( new RowStyle( SizeType.Percent, 100 ) );
 
-			var _not_available = new FeatureNotAvaibleWinFormsProxyControl();
+			var _not_available = WpfHost.Create( () => new FeatureNotAvaibleWinFormsProxyControl() );
 			_not_available.Dock = DockStyle.Fill;
 
 			_wpfHostPanel.Controls.Add( _not_available, 0, 0 );

@@ -63,7 +63,9 @@ namespace DormeMex
                     
                     // Installed before the form runs so keystrokes reach the host window from the
                     // first message on.
-                    Application.AddMessageFilter(new AppMessageFilter());
+                    // The filter talks to the host window through user32, which only Windows has.
+                    if (System.Environment.OSVersion.Platform == PlatformID.Win32NT)
+                        Application.AddMessageFilter(new AppMessageFilter());
                     
                     Application.Run(new MainForm());
                     

@@ -11,7 +11,9 @@ namespace DormeMex.windows
     public class RTGraphForm : DockContentSpec
     {
         MainForm m_mainForm;
-        DormeMex.Controls.Chart2DWinFormsProxyControl _grafControl;
+        // A Chart2DWinFormsProxyControl, or its empty place under Mono (see WpfHost); late-bound so
+        // that this form loads there.
+        dynamic _grafControl;
 
         public RTGraphForm( MainForm _mainForm )
         {
@@ -61,7 +63,7 @@ namespace DormeMex.windows
 
         private void InitializeComponent()
         {
-            _grafControl = new DormeMex.Controls.Chart2DWinFormsProxyControl();
+            _grafControl = DormeMex.Controls.WpfHost.Create( () => new DormeMex.Controls.Chart2DWinFormsProxyControl() );
 
 			SuspendLayout();
 
