@@ -214,7 +214,7 @@ namespace AlviZo.Tests
                     Assert.Equal(1, form.PortfolioManager.Strategies.Count);
 
                     Load(form, WspCreateType.Load, path);
-                    Assert.Equal(new[] { "", "B", "Strategy 1" }, Names(form.PortfolioManager));
+                    Assert.Equal(new[] { "Strategy 1", "B", "Strategy 2" }, Names(form.PortfolioManager));
                 }
             }
             finally

@@ -51,7 +51,7 @@ namespace AlviZo.Tests
 
                 Assert.Equal(250000, form.PortfolioManager.PortfolioProperties.InitialCapital);
                 Assert.Equal("EUR", form.PortfolioManager.PortfolioProperties.Currency.Value);
-                window.Close();
+                window.Pane.CloseActiveContent();
                 Assert.True(window.IsHidden);
             }
         }
@@ -107,7 +107,7 @@ namespace AlviZo.Tests
                 window.NodeTextBox.EndEdit(true);
                 Assert.Equal("Momentum", strategies[1].Name);
                 Assert.Equal("Momentum (Broker: Paper trader)", tree.Root.Children[1].ToString());
-                window.Close();
+                window.Pane.CloseActiveContent();
                 Assert.True(window.IsHidden);
             }
         }
@@ -156,7 +156,7 @@ namespace AlviZo.Tests
                 var netProfit = TypeDescriptor.GetProperties(shown)["NetProfit"];
                 Assert.Equal("Net Profit", netProfit.DisplayName);
                 Assert.Equal(Color.Orange, ((LineProperties)netProfit.GetValue(shown)).Color);
-                window.Close();
+                window.Pane.CloseActiveContent();
                 Assert.True(window.IsHidden);
             }
         }

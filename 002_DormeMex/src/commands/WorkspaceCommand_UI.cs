@@ -92,12 +92,18 @@ namespace DormeMex.commands
                     UIEnvironment.ShowEditor();
                     break;
                 case UICommandID.Preferences:
-                    new windows.PreferencesWindow().ShowDialog();
+                    ShowPreferences();
                     break;
                 case UICommandID.HelpAbout:
                     // The menu item's own Click handler shows the About form.
                     break;
             }
+        }
+
+        // Apart, so that the other file commands load where WPF is missing (Mono).
+        static void ShowPreferences()
+        {
+            new windows.PreferencesWindow().ShowDialog();
         }
     }
 
