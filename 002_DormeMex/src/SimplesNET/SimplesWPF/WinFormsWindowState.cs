@@ -369,6 +369,10 @@ namespace SimplesNET.SimplesWPF {
 
     private void Window_Closing(object sender, CancelEventArgs e) {
       this.Owner.Closing -= Window_Closing;
+      // A window closed before Layout placed it (never shown, or closed from Load) has no bounds to keep.
+      if (!this.isHandleJob) {
+        return;
+      }
 
       // Final normal bounds are read only when the window is Normal. Otherwise the last remembered
       // ones are saved.

@@ -1,0 +1,188 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using BugSlayerClientNET;
+using DormeMex;
+using DormeMex.commands;
+using PMAdapterInterface.environment;
+using PMAdapterInterface.portfolio;
+using Xunit;
+
+namespace AlviZo.Tests
+{
+    /// <summary>
+    /// The jobs of the front end as a user runs them through its windows, views and menus, behind
+    /// the sign-in check: the main form is made but never shown, and each test signs in itself.
+    /// </summary>
+    public class JobsTests
+    {
+        static MainForm SignedIn()
+        {
+            var form = new MainForm();
+            form.CreateWorkspaceImpl(IDSGeneratorNet.nextCmdID(), WspCreateType.New, null);
+            Application.DoEvents();
+            ((PortfolioManagerAdapter.PortfolioManager)form.PortfolioManager).IsAutorized = true;
+            form.MainController.Commands.Refresh();
+            return form;
+        }
+
+        static void Load(MainForm form, string path)
+        {
+            form.CreateWorkspaceImpl(IDSGeneratorNet.nextCmdID(), WspCreateType.Load, path);
+            Application.DoEvents();
+        }
+
+        static string TempPws() { return Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pws"); }
+
+        static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        static void Run(MainForm form, UICommandID id)
+        {
+            var command = form.MainController.Commands.GetCommand(id);
+            Assert.True(command.GetIsEnabled(true), id + " enabled");
+            command.Do();
+        }
+
+        /// <summary>
+        /// Runs act while a timer answers the first modal box it brings up with the named button;
+        /// gives the box's title and message, or null when no box came.
+        /// </summary>
+        static string Answer(string button, Action act)
+        {
+            string seen = null;
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                    if (box == null)
+                        return;
+                    timer.Stop();
+                    // The system box draws its text; the portfolio's own box shows it in a label.
+                    var text = box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(box)
+                        ?? string.Join(" ", Controls(box).OfType<Label>().Select(l => l.Text));
+                    seen = box.Text + ": " + text;
+                    Controls(box).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
+                };
+                timer.Start();
+                act();
+            }
+            return seen;
+        }
+
+        static IEnumerable<Control> Controls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
+        }
+
+        static string[] Names(IPortfolioManager pm) { return pm.Strategies.Select(s => s.Name).ToArray(); }
+
+        [Fact]
+        public void SaveToAPwsAndLoadItBack()
+        {
+            var path = TempPws();
+            try
+            {
+                using (var form = SignedIn())
+                {
+                    var pm = form.PortfolioManager;
+                    // A workspace file already there, so that Save keeps its name.
+                    File.WriteAllBytes(path, form.PortfolioManagerSite.Serialize(pm));
+                    Load(form, path);
+                    pm.Strategies[0].Name = "Trend";
+                    pm.Strategies.AddStrategy("Breakout");
+                    pm.Strategies[0].Grid.Symbols[0, 0] = new Instrument("MSFT");
+                    pm.Strategies[0].Grid.Symbols[0, 1] = new Instrument("SPX");
+                    pm.Strategies[1].Grid.Symbols[0, 0] = new Instrument("AAPL");
+                    pm.Strategies[0].Signals.Add("MovAvg LE", new[] { new KeyValuePair<string, string>("Length", "9") });
+                    pm.Strategies[1].Signals.Add("Channel SE", new[] { new KeyValuePair<string, string>("Bars", "20") });
+                    var range = form.DataRangeWindow;
+                    Find<RadioButton>(range, "radioButtonDateRange").Checked = true;
+                    Find<CheckBox>(range, "buttonAnchor2").Checked = false;
+                    Find<DateTimePicker>(range, "dateTimePickerDateFrom").Value = new DateTime(2020, 1, 2);
+                    Find<DateTimePicker>(range, "dateTimePickerDateTo").Value = new DateTime(2021, 3, 4);
+                    var capital = Find<TextBox>(form.PortfolioSettingsWindow, "initialCapital");
+
+                    // A wrong value is refused with its message, and the file stays as it was.
+                    var before = File.ReadAllBytes(path);
+                    capital.Text = "-5";
+                    Assert.Contains("The initial capital must be greater than 0", Answer("OK", () => Run(form, UICommandID.SavePortfolio)));
+                    Assert.Equal(before, File.ReadAllBytes(path));
+
+                    capital.Text = "250000";
+                    Assert.Null(Answer("OK", () => Run(form, UICommandID.SavePortfolio)));
+                    Run(form, UICommandID.NewPortfolio);
+                    Assert.Equal(new[] { "Strategy 1" }, Names(pm));
+
+                    Load(form, path);
+                    Assert.Equal(new[] { "Trend", "Breakout" }, Names(pm));
+                    Assert.Equal(new[] { "MSFT", "SPX", "AAPL" }, new[] { pm.Strategies[0].Grid.Symbols[0, 0].Name, pm.Strategies[0].Grid.Symbols[0, 1].Name, pm.Strategies[1].Grid.Symbols[0, 0].Name });
+                    Assert.Equal("MovAvg LE", pm.Strategies[0].Signals[0].Name);
+                    Assert.Equal("9", pm.Strategies[0].Signals[0].InputValue(0));
+                    Assert.Equal("Channel SE", pm.Strategies[1].Signals[0].Name);
+                    Assert.Equal(IntervalType.DateRange, pm.SymbolsCommonSettings.IntervalType);
+                    Assert.Equal(new DateTime(2020, 1, 2), pm.SymbolsCommonSettings.DateInterval.From.Date);
+                    Assert.Equal(new DateTime(2021, 3, 4), pm.SymbolsCommonSettings.DateInterval.To.Date);
+                    Assert.Equal(250000, pm.PortfolioProperties.InitialCapital);
+                    // The windows show what was loaded.
+                    Assert.True(Find<RadioButton>(range, "radioButtonDateRange").Checked);
+                    Assert.Equal(new DateTime(2021, 3, 4), Find<DateTimePicker>(range, "dateTimePickerDateTo").Value.Date);
+                    Assert.Equal("250000", capital.Text);
+                    Assert.EndsWith(" - " + Path.GetFileNameWithoutExtension(path), form.Text);
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+            [Fact]
+        public void CloseAsksToSaveTheChanges()
+        {
+            var path = TempPws();
+            try
+            {
+                using (var form = SignedIn())
+                {
+                    var pm = form.PortfolioManager;
+                    File.WriteAllBytes(path, form.PortfolioManagerSite.Serialize(pm));
+                    Load(form, path);
+                    // A window to close that was never shown, so the sign-in of its first showing does not run.
+                    Assert.NotEqual(IntPtr.Zero, form.Handle);
+                    pm.Strategies[0].Grid.Symbols[0, 0] = new Instrument("MSFT");
+                    pm.Strategies.AddStrategy("Breakout");
+
+                    // Closing during a real-time run asks to stop it first; No keeps both.
+                    Run(form, UICommandID.RTBackTest);
+                    Assert.Contains(DormeMex.Properties.Resources.MainForm_CanClose_Do_You_want_stop_calculation_, Answer("No", () => Run(form, UICommandID.ExitApp)));
+                    Assert.Equal(Mode.eModeRT, form.Environment.CurrentMode);
+                    Run(form, UICommandID.FinishRT);
+
+                    // Cancel keeps the window and its changes.
+                    Assert.Contains(DormeMex.Properties.Resources.saveRequest, Answer("Cancel", () => Run(form, UICommandID.ExitApp)));
+                    Assert.False(form.IsDisposed);
+                    Assert.Equal(new[] { "Strategy 1", "Breakout" }, Names(pm));
+
+                    // Yes saves, then closes.
+                    Assert.Contains(DormeMex.Properties.Resources.saveRequest, Answer("Yes", () => Run(form, UICommandID.ExitApp)));
+                    Assert.True(form.IsDisposed);
+                }
+                using (var form = SignedIn())
+                {
+                    Load(form, path);
+                    Assert.Equal(new[] { "Strategy 1", "Breakout" }, Names(form.PortfolioManager));
+                    Assert.Equal("MSFT", form.PortfolioManager.Strategies[0].Grid.Symbols[0, 0].Name);
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+    }
+}
