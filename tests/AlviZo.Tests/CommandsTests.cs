@@ -6,6 +6,7 @@ using BugSlayerClientNET;
 using DormeMex;
 using DormeMex.commands;
 using PMAdapterInterface;
+using PMAdapterInterface.commands;
 using PMAdapterInterface.environment;
 using PMAdapterInterface.portfolio;
 using Xunit;
@@ -190,6 +191,42 @@ namespace AlviZo.Tests
         }
 
         [Fact]
+        public void DragAndDropInTheTree()
+        {
+            using (var form = NewWorkspace())
+            {
+                var commands = SignIn(form);
+                var pm = form.PortfolioManager;
+                pm.Strategies[0].Name = "A";
+                pm.Strategies.AddStrategy("B");
+                pm.Strategies.AddStrategy("C");
+                var grid = pm.Strategies[0].Grid;
+                grid.Symbols[0, 0] = new Instrument("AAA");
+                grid.Symbols[1, 0] = new Instrument("BBB");
+                pm.Strategies[1].Signals.Add("LE", null);
+                pm.Strategies[1].Signals.Add("SE", null);
+
+                using (var drag = commands.CreateDynamicCommand(UICommandID.DragDropStrategy, new PortfolioCommon.CurrentStrategyContext(0)))
+                {
+                    // Not onto itself.
+                    Assert.Equal(DropDirection.None, drag.GetDropDirection(new PortfolioCommon.CurrentStrategyContext(0)));
+                    drag.Do(new PortfolioCommon.CurrentStrategyContext(2), DropDirection.AFTER);
+                }
+                Assert.Equal(new[] { "B", "C", "A" }, Names(pm));
+
+                var row0 = new GridRangeOwned(2, new GridRange(new GridRC(0, 0), new GridRC(0, 0)));
+                using (var drag = commands.CreateDynamicCommand(UICommandID.DragDropTradeableSymbol, new PortfolioCommon.CurrentSymbolsContext(row0)))
+                    drag.Do(new PortfolioCommon.CurrentSymbolListContext(1), DropDirection.INSIDE);
+                Assert.Equal(new[] { "BBB" }, Column(grid, 0));
+                Assert.Equal(new[] { "AAA" }, Column(pm.Strategies[1].Grid, 0));
+
+                using (var drag = commands.CreateDynamicCommand(UICommandID.DragDropSignal, new PortfolioCommon.CurrentSignalsContext(new SignalIdOwned(0, 1))))
+                    drag.Do(new PortfolioCommon.CurrentSignalsContext(new SignalIdOwned(0, 0)), DropDirection.BEFORE);
+                Assert.Equal(new[] { "SE", "LE" }, pm.Strategies[0].Signals.Select(s => s.Name).ToArray());
+            }
+        }
+
+        [Fact]
         public void FileMenuSavesAndStartsANewPortfolio()
         {
             var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pws");
@@ -207,6 +244,7 @@ namespace AlviZo.Tests
                     Assert.False(commands.GetCommand(UICommandID.SavePortfolio).GetIsEnabled(true));
 
                     Run(commands, UICommandID.AddStrategy);
+                    var saved = Names(pm);
                     Run(commands, UICommandID.SavePortfolio);
                     Assert.False(commands.GetCommand(UICommandID.SavePortfolio).GetIsEnabled(true));
 
@@ -214,7 +252,8 @@ namespace AlviZo.Tests
                     Assert.Equal(1, form.PortfolioManager.Strategies.Count);
 
                     Load(form, WspCreateType.Load, path);
-                    Assert.Equal(new[] { "", "B", "Strategy 1" }, Names(form.PortfolioManager));
+                    Assert.Equal(3, saved.Length);
+                    Assert.Equal(saved, Names(form.PortfolioManager));
                 }
             }
             finally

@@ -1,3 +1,4 @@
+using System.Runtime.CompilerServices;
 using BugSlayerClientNET;
 using PMAdapterInterface.environment;
 using WeifenLuo.WinFormsUI.Docking;
@@ -92,12 +93,19 @@ namespace DormeMex.commands
                     UIEnvironment.ShowEditor();
                     break;
                 case UICommandID.Preferences:
-                    new windows.PreferencesWindow().ShowDialog();
+                    ShowPreferences();
                     break;
                 case UICommandID.HelpAbout:
                     // The menu item's own Click handler shows the About form.
                     break;
             }
+        }
+
+        /// <summary>A method of its own: the preferences are WPF, which the other commands do not need loaded.</summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static void ShowPreferences()
+        {
+            new windows.PreferencesWindow().ShowDialog();
         }
     }
 
