@@ -101,7 +101,7 @@ namespace DormeMex.commands
             }
         }
 
-        /// <summary>A method of its own: the preferences are WPF, which the other commands do not need loaded.</summary>
+        // Apart, so that the other file commands load where WPF is missing (Mono).
         [MethodImpl(MethodImplOptions.NoInlining)]
         static void ShowPreferences()
         {
