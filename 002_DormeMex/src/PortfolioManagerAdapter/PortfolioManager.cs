@@ -44,7 +44,8 @@ namespace PortfolioManagerAdapter
             AddCommand(CommandID.RTBackTest, CanRun, () => Run(RunKind.RealTime));
             AddCommand(CommandID.AutoTrade, CanRun, () => Run(RunKind.AutoTrading));
             AddCommand(CommandID.FinishRT, () => Engine.Running != null, Engine.Stop);
-            AddCommand(CommandID.CloseRT, () => Engine.Running != null, Engine.Stop);
+            // Closing runs it after FinishRT has already stopped the run, so it is always on.
+            AddCommand(CommandID.CloseRT, () => true, Engine.Stop);
             AddCommand(CommandID.StopAT, () => Engine.Running == RunKind.AutoTrading, Engine.Stop);
             AddReportCommand(CommandID.ShowPerformanceReport, ReportKind.Performance);
             AddReportCommand(CommandID.ShowOptimizationReport, ReportKind.Optimization);
