@@ -1,3 +1,4 @@
+using System.Runtime.CompilerServices;
 using BugSlayerClientNET;
 using PMAdapterInterface.environment;
 using WeifenLuo.WinFormsUI.Docking;
@@ -101,6 +102,7 @@ namespace DormeMex.commands
         }
 
         // Apart, so that the other file commands load where WPF is missing (Mono).
+        [MethodImpl(MethodImplOptions.NoInlining)]
         static void ShowPreferences()
         {
             new windows.PreferencesWindow().ShowDialog();
