@@ -141,7 +141,61 @@ namespace AlviZo.Tests
                 File.Delete(path);
             }
         }
-            [Fact]
+            static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
+        {
+            return items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripMenuItem ? Items(((ToolStripMenuItem)i).DropDownItems) : new ToolStripItem[0]));
+        }
+
+        static ToolStripItem MenuItem(MainForm form, string name) { return Items(form.MainMenuStrip.Items).Single(i => i.Name == name); }
+
+        static ToolStripItem[] RecentMenu(MainForm form)
+        {
+            return ((ToolStripMenuItem)MenuItem(form, "toolStripMenuRecentPortfolio")).DropDownItems.Cast<ToolStripItem>().ToArray();
+        }
+
+        [Fact]
+        public void OpenARecentFile()
+        {
+            var first = TempPws();
+            var second = TempPws();
+            try
+            {
+                // The list kept in the registry starts empty.
+                SimplesNET.RegHelpers.RemoveRegistryKeysAndValues("AlviZo", new[] { "RecentList" }, null, false, null);
+                using (var form = SignedIn())
+                {
+                    var pm = form.PortfolioManager;
+                    pm.Strategies[0].Name = "First";
+                    File.WriteAllBytes(first, form.PortfolioManagerSite.Serialize(pm));
+                    pm.Strategies[0].Name = "Second";
+                    pm.Strategies.AddStrategy("Other");
+                    File.WriteAllBytes(second, form.PortfolioManagerSite.Serialize(pm));
+                    Load(form, first);
+                    Load(form, second);
+
+                    // The newest first, numbered, with Ctrl+1, Ctrl+2.
+                    var recent = RecentMenu(form);
+                    Assert.Equal(new[] { "1. " + second, "2. " + first }, recent.Select(i => i.Text));
+                    Assert.Equal(Keys.Control | Keys.D2, ((ToolStripMenuItem)recent[1]).ShortcutKeys);
+                    recent[1].PerformClick();
+                    Assert.Equal(new[] { "First" }, Names(pm));
+                    Assert.Equal(new[] { "1. " + first, "2. " + second }, RecentMenu(form).Select(i => i.Text));
+
+                    // A file gone since is reported, dropped from the list, and the portfolio stays.
+                    File.Delete(second);
+                    Assert.Contains("The portfolio file does not exist.", Answer("OK", RecentMenu(form)[1].PerformClick));
+                    Assert.Equal(new[] { "First" }, Names(pm));
+                    Assert.Equal(new[] { first }, new DormeMex.Persist.RecentPortfolioList().RecentPortfolios.Values);
+                }
+            }
+            finally
+            {
+                File.Delete(first);
+                File.Delete(second);
+            }
+        }
+
+        [Fact]
         public void CloseAsksToSaveTheChanges()
         {
             var path = TempPws();

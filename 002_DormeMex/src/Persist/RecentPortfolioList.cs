@@ -109,19 +109,17 @@ namespace DormeMex.Persist
         }
 
         /// <summary>
-        /// Writes only as many values as there are entries; File values beyond the current count
-        /// are not cleared and keep older paths.
+        /// File values beyond the current count are blanked, so that a dropped path does not come
+        /// back on the next load.
         /// </summary>
         void SaveToRegistry()
         {
             for (int idx = 0; idx < max_size; ++idx)
             {
                 int i = m_recent_files.Count - 1 - idx;
-                if (i < 0)
-                    break;
 
                 string poropName = PoropName(idx + 1);
-                RegHelpers.SaveRegistryString(@"AlviZo\RecentList", poropName, m_recent_files[i]);
+                RegHelpers.SaveRegistryString(@"AlviZo\RecentList", poropName, i < 0 ? "" : m_recent_files[i]);
             }
         }
 
