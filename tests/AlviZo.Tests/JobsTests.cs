@@ -141,7 +141,110 @@ namespace AlviZo.Tests
                 File.Delete(path);
             }
         }
-            static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
+            [Fact]
+        public void DataRangeSettingsGoIntoThePortfolioAndBack()
+        {
+            using (var form = SignedIn())
+            {
+                var window = form.DataRangeWindow;
+                var data = form.PortfolioManager.SymbolsCommonSettings;
+                Find<TextBox>(window, "textBoxBackNumber").Text = "120";
+                Find<ComboBox>(window, "comboBoxBackType").SelectedIndex = 1;
+                Find<ComboBox>(window, "comboBoxTimeZone").SelectedIndex = 1;
+                Find<ComboBox>(window, "comboBoxReloadInterval").SelectedIndex = 2;
+                form.Verify();
+                Assert.Equal(IntervalType.Last, data.IntervalType);
+                Assert.Equal(SBackInterval.BackType.Days, data.BackInterval.BT);
+                Assert.Equal(120, data.BackInterval.Count);
+                Assert.Equal(TimeZoneMode.Exchange, data.TimeZone);
+                Assert.Equal(ReloadType.OneDay, data.ReloadIntervalType);
+
+                // Bars back on an instrument that does not break on sessions is reported.
+                var symbol = form.PortfolioManager.DefaultSymbolInfo.Defaults;
+                Assert.True(form.PortfolioManager.GetOrAddSymbol("MSFT", "Local", ref symbol));
+                symbol.BreakOnSession = false;
+                form.PortfolioManager.Strategies[0].Grid.Symbols[0, 0] = symbol;
+                Assert.Contains("Break on Session is not valid with a bars back data range.", Answer("OK", () => Find<ComboBox>(window, "comboBoxBackType").SelectedIndex = 0));
+                Assert.Equal(SBackInterval.BackType.Bars, data.BackInterval.BT);
+
+                // A date range is kept as soon as it is chosen; an end before its start is refused.
+                Find<RadioButton>(window, "radioButtonDateRange").Checked = true;
+                Assert.Equal(IntervalType.DateRange, data.IntervalType);
+                var range = data.DateInterval;
+                Find<CheckBox>(window, "buttonAnchor2").Checked = false;
+                Find<DateTimePicker>(window, "dateTimePickerDateFrom").Value = new DateTime(2021, 1, 1);
+                Find<DateTimePicker>(window, "dateTimePickerDateTo").Value = new DateTime(2020, 1, 1);
+                Assert.Equal(DormeMex.Properties.Resources.dataRange_FromTo, Assert.Throws<DormeMex.Common.VerifyingException>(() => form.Verify()).Message);
+                Assert.Equal(range, data.DateInterval);
+
+                // A new portfolio's settings show in the window (its changes not saved).
+                Assert.Contains(DormeMex.Properties.Resources.saveRequest, Answer("No", () => Run(form, UICommandID.NewPortfolio)));
+                Assert.True(Find<RadioButton>(window, "radioButtonBack").Checked);
+                Assert.Equal("300", Find<TextBox>(window, "textBoxBackNumber").Text);
+                Assert.Equal(0, Find<ComboBox>(window, "comboBoxTimeZone").SelectedIndex);
+            }
+        }
+
+        static Instrument Symbol(IPortfolioManager pm, string name)
+        {
+            var symbol = pm.DefaultSymbolInfo.Defaults;
+            Assert.True(pm.GetOrAddSymbol(name, "Local", ref symbol));
+            return symbol;
+        }
+
+        static string[] Column(ISymbolsGrid grid, int column) { return Enumerable.Range(0, grid.RowCount - 1).Select(r => grid.Symbols[r, column].Name ?? "").ToArray(); }
+
+        [Fact]
+        public void CsvCopyAndPaste()
+        {
+            using (var form = SignedIn())
+            {
+                var pm = form.PortfolioManager;
+                pm.Strategies[0].Name = "Trend";
+                pm.Strategies.AddStrategy("Breakout");
+                var grid = pm.Strategies[0].Grid;
+                grid.Symbols[0, 0] = Symbol(pm, "MSFT;NASDAQ;0");
+                grid.Symbols[0, 1] = Symbol(pm, "SPX;CBOE;0");
+                grid.Symbols[1, 0] = Symbol(pm, "AAPL;NASDAQ;0");
+                pm.Strategies[0].Signals.Add("MovAvg LE", new[] { new KeyValuePair<string, string>("Length", "9") });
+                pm.Strategies[0].Signals.Add("Channel SE", new[] { new KeyValuePair<string, string>("Bars", "20"), new KeyValuePair<string, string>("Ticks", "2") });
+                var tree = form.TreeWindow.Tree;
+                var trend = tree.Root.Children[0];
+
+                // The tradeable instruments selected in the tree, with their informational ones.
+                tree.SelectedNode = trend.Children[0].Children[0];
+                trend.Children[0].Children[1].IsSelected = true;
+                Run(form, UICommandID.CopyCSVInstruments);
+                var lines = Clipboard.GetText().Split(new[] { "\r\n" }, StringSplitOptions.None);
+                Assert.Equal(3, lines.Length);
+                Assert.StartsWith("Strategy Name\tData Source\tInstrument\tExchange\tCategory\tChart Type\tResolution Name\tResolution Size\tData Source\tInstrument", lines[0]);
+                Assert.StartsWith("Trend\tLocal\tMSFT\tNASDAQ\t", lines[1]);
+                Assert.Contains("\tSPX\tCBOE\t", lines[1]);
+                Assert.StartsWith("Trend\tLocal\tAAPL\tNASDAQ\t", lines[2]);
+
+                // Pasted into another strategy's list, which asks since the rows name their own.
+                tree.SelectedNode = tree.Root.Children[1].Children[0];
+                Assert.Contains("Contains data related to other strategies: \"Trend\"", Answer("Yes", () => Run(form, UICommandID.PasteCSV)));
+                Assert.Equal(new[] { "MSFT", "AAPL" }, Column(pm.Strategies[1].Grid, 0));
+                Assert.Equal(new[] { "SPX", "" }, Column(pm.Strategies[1].Grid, 1));
+                Assert.Equal("NASDAQ", pm.Strategies[1].Grid.Symbols[0, 0].Exchange);
+
+                // Pasted by strategy name: a row without its exchange is reported, the others go in.
+                Clipboard.SetText(lines[0] + "\r\n" + lines[2].Replace("Trend", "Momentum") + "\r\n" + lines[2].Replace("\tNASDAQ\t", "\t\t"));
+                Assert.Contains("Row: 3", Answer("OK", () => Run(form, UICommandID.PasteAllCSV)));
+                Assert.Equal(new[] { "Trend", "Breakout", "Momentum" }, Names(pm));
+                Assert.Equal(new[] { "AAPL" }, Column(pm.Strategies[2].Grid, 0));
+                Assert.Equal(new[] { "MSFT", "AAPL" }, Column(grid, 0));
+
+                // Signals with their inputs.
+                tree.SelectedNode = trend.Children[1].Children[0];
+                trend.Children[1].Children[1].IsSelected = true;
+                Run(form, UICommandID.CopyCSVSignals);
+                Assert.Equal("Strategy Name\tSignal\tInput Name\tInput Value\tInput Name\tInput Value\r\nTrend\tMovAvg LE\tLength\t9\r\nTrend\tChannel SE\tBars\t20\tTicks\t2", Clipboard.GetText());
+            }
+        }
+
+        static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
         {
             return items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripMenuItem ? Items(((ToolStripMenuItem)i).DropDownItems) : new ToolStripItem[0]));
         }
