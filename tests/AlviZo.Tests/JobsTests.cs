@@ -244,6 +244,55 @@ namespace AlviZo.Tests
             }
         }
 
+        /// <summary>Clicks a menu or toolbar item as a user can: only while it is on.</summary>
+        static void Click(ToolStripItem item)
+        {
+            Assert.True(item.Enabled, item.Name + " enabled");
+            item.PerformClick();
+        }
+
+        [Fact]
+        public void BacktestAndRealTimeRunWithTheirWindows()
+        {
+            using (var form = SignedIn())
+            {
+                var pm = form.PortfolioManager;
+                var reports = new List<string>();
+                ((PortfolioManagerAdapter.PortfolioManager)pm).Engine.ReportShown += (kind, text) => reports.Add(text);
+                var tools = Find<ToolStrip>(form, "toolBar").Items;
+                pm.Strategies.AddStrategy("Breakout");
+                pm.Strategies[0].Grid.Symbols[0, 0] = Symbol(pm, "MSFT;NASDAQ;0");
+                pm.Strategies[1].Grid.Symbols[0, 0] = Symbol(pm, "AAPL;NASDAQ;0");
+
+                // An informational instrument without its tradeable one stops the run, with its message.
+                pm.Strategies[1].Grid.Symbols[1, 1] = Symbol(pm, "SPX;CBOE;0");
+                Assert.Contains("Each tradeable symbol must have a corresponding informational symbol.", Answer("OK", () => Click(tools["toolStripBackTest"])));
+                Assert.False(tools["toolStripViewBackTest"].Enabled);
+                pm.Strategies[1].Grid.Symbols[1, 0] = Symbol(pm, "QQQ;NASDAQ;0");
+                Click(tools["toolStripBackTest"]);
+                Click(tools["toolStripViewBackTest"]);
+                Assert.Equal("BackTest: 2 strategies, 3 instruments, Last", reports.Single());
+
+                // The real-time run brings its graph windows and View menu items, and its stop button.
+                Click(MenuItem(form, "RunRTBackTestingToolStripMenuItem"));
+                Assert.False(form.GraphWnd.IsHidden);
+                Assert.False(form.RTGraphWindow.IsHidden);
+                Assert.False(form.RTGraphPropertiesWindow.IsHidden);
+                Assert.True(MenuItem(form, "portfolioRTStripMenuItem").Available);
+                Assert.True(MenuItem(form, "RTGraphtoolStripMenuItem").Available);
+                Assert.False(MenuItem(form, "OPTtoolStripMenuItem").Available);
+                Assert.False(tools["toolStripBackTest"].Enabled);
+                Assert.False(MenuItem(form, "newToolStripMenuItem").Enabled);
+
+                Click(tools["toolStripStopRT"]);
+                Assert.True(form.GraphWnd.IsHidden);
+                Assert.True(form.RTGraphPropertiesWindow.IsHidden);
+                Assert.False(MenuItem(form, "portfolioRTStripMenuItem").Available);
+                Click(tools["toolStripViewBackTest"]);
+                Assert.Equal("RealTime run finished", reports.Last());
+            }
+        }
+
         static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
         {
             return items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripMenuItem ? Items(((ToolStripMenuItem)i).DropDownItems) : new ToolStripItem[0]));
