@@ -293,6 +293,84 @@ namespace AlviZo.Tests
             }
         }
 
+        /// <summary>Floats a dock window out of the main window, which is never shown, so that its controls take the focus.</summary>
+        static void Float(WeifenLuo.WinFormsUI.Docking.DockContent window)
+        {
+            window.Show(window.DockPanel, WeifenLuo.WinFormsUI.Docking.DockState.Float);
+            Application.DoEvents();
+        }
+
+        /// <summary>What the system does on a key: the control's own key handling, then its events.</summary>
+        static void Key(Control control, string handler, EventArgs args)
+        {
+            typeof(Control).GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { args });
+        }
+
+        /// <summary>Types text into a grid cell: the first key opens the cell's editor, the last key ends it.</summary>
+        static void Type(SourceGrid.Grid grid, int row, int column, string text, Keys end = Keys.Enter)
+        {
+            grid.Focus();
+            grid.Selection.Focus(new SourceGrid.Position(row, column), true);
+            Key(grid, "OnKeyPress", new KeyPressEventArgs(text[0]));
+            var box = grid.Controls.OfType<DevAge.Windows.Forms.DevAgeTextBoxButton>().Single().TextBox;
+            Assert.False(box.ReadOnly);
+            box.Text = text;
+            Key(box, "OnKeyDown", new KeyEventArgs(end));
+        }
+
+        [Fact]
+        public void ManageInTheGridAndTheTreeWithTheKeys()
+        {
+            using (var form = SignedIn())
+            {
+                var pm = form.PortfolioManager;
+                pm.Strategies[0].Name = "Trend";
+                pm.Strategies.AddStrategy("Breakout");
+                pm.Strategies[0].Signals.Add("MovAvg LE", new[] { new KeyValuePair<string, string>("Length", "9") });
+                pm.Strategies[0].Signals.Add("Channel SE", null);
+                Float(form.GridWindow);
+                Float(form.TreeWindow);
+                var grid = form.GridWindow.Grid;
+                var trend = pm.Strategies[0].Grid;
+
+                // Trend's rows start at grid row 3, under the two header rows and its own.
+                Type(grid, 3, 0, "MSFT");
+                Type(grid, 4, 0, "AAPL");
+                Type(grid, 3, 1, "SPX");
+                Assert.Equal(new[] { "MSFT", "AAPL" }, Column(trend, 0));
+                Assert.Equal("SPX", trend.Symbols[0, 1].Name);
+                Assert.Equal("MSFT 1 Day", grid[3, 0].DisplayText);
+                // Escape leaves a mistyped cell as it was.
+                Type(grid, 4, 0, "APPL", Keys.Escape);
+                Assert.Equal(new[] { "MSFT", "AAPL" }, Column(trend, 0));
+
+                // Ctrl+C on a signal in the tree, Ctrl+V on another strategy's signals.
+                var tree = form.TreeWindow.Tree;
+                tree.Focus();
+                tree.SelectedNode = tree.Root.Children[0].Children[1].Children[0];
+                Key(tree, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.C));
+                tree.SelectedNode = tree.Root.Children[1].Children[1];
+                Key(tree, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.V));
+                Assert.Equal("MovAvg LE", pm.Strategies[1].Signals.Single().Name);
+                Assert.Equal("9", pm.Strategies[1].Signals[0].InputValue(0));
+
+                // Delete removes the selected signal, instrument or strategy; on a list it does nothing.
+                tree.SelectedNode = tree.Root.Children[0].Children[1].Children[1];
+                Key(tree, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+                Assert.Equal(new[] { "MovAvg LE" }, pm.Strategies[0].Signals.Select(s => s.Name));
+                tree.SelectedNode = tree.Root.Children[0].Children[0].Children[1];
+                Key(tree, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+                Assert.Equal(new[] { "MSFT" }, Column(trend, 0));
+                // No instrument follows: the selection goes to their list.
+                Assert.Same(tree.Root.Children[0].Children[0], tree.SelectedNode);
+                Key(tree, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+                Assert.Equal(new[] { "MSFT" }, Column(trend, 0));
+                tree.SelectedNode = tree.Root.Children[1];
+                Key(tree, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+                Assert.Equal(new[] { "Trend" }, Names(pm));
+            }
+        }
+
         static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
         {
             return items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripMenuItem ? Items(((ToolStripMenuItem)i).DropDownItems) : new ToolStripItem[0]));

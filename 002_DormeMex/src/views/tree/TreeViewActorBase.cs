@@ -386,13 +386,14 @@ namespace DormeMex.views.tree
 
     public override void OnDeleteKey()
     {
-      // The row id and owner are read before the delete, since the delete can change the tree's
-      // selected node; the owner is still read after it, from the current selection.
+      // The row id and its list (hence the owner) are read before the delete, since the delete can
+      // change the tree's selected node.
       int id = ( int )( ( Node ) tree.SelectedNode.Tag ).Tag;
+      TreeNodeAdv list = tree.SelectedNode.Parent;
       base.OnDeleteKey();
       // When no non-empty symbol follows, the selection moves to the parent list node.
-      if ( !env.DataMediator.SelectNextNonEmptyTrSymbol( tree.SelectedNode.Parent.Parent.Index, id ) )
-        tree.SelectedNode = tree.SelectedNode.Parent;
+      if ( !env.DataMediator.SelectNextNonEmptyTrSymbol( list.Parent.Index, id ) )
+        tree.SelectedNode = list;
     }
 
     public override bool CanSelect( Node _node )
