@@ -371,6 +371,81 @@ namespace AlviZo.Tests
             }
         }
 
+        static IEnumerable<Aga.Controls.Tree.TreeNodeAdv> Shown(Aga.Controls.Tree.TreeNodeAdv node)
+        {
+            return node.Children.SelectMany(c => new[] { c }.Concat(c.IsExpanded ? Shown(c) : new Aga.Controls.Tree.TreeNodeAdv[0]));
+        }
+
+        /// <summary>A point on a node's row, past its expander: near its top, middle or bottom for before, inside or after.</summary>
+        static System.Drawing.Point At(Aga.Controls.Tree.TreeViewAdv tree, Aga.Controls.Tree.TreeNodeAdv node, Aga.Controls.Tree.NodePosition position)
+        {
+            // The tree's rows are its font's height and 4 pixels high.
+            int height = tree.Font.Height + 4, row = Shown(tree.Root).ToList().IndexOf(node);
+            return new System.Drawing.Point(node.Level * 16 + 8, row * height + (position == Aga.Controls.Tree.NodePosition.Before ? 1
+                : position == Aga.Controls.Tree.NodePosition.After ? height - 2 : height / 2));
+        }
+
+        /// <summary>
+        /// Drags a node with the mouse over the given places and drops it on the last one when the tree lets it;
+        /// gives the effect the tree showed at each place. The main window is never shown, so the tree has no
+        /// window and DoDragDrop returns at once: the drag events the system sends come from here, and the
+        /// tree's window goes again after the drop.
+        /// </summary>
+        static DragDropEffects[] Drag(Aga.Controls.Tree.TreeViewAdv tree, Aga.Controls.Tree.TreeNodeAdv node, params Tuple<Aga.Controls.Tree.TreeNodeAdv, Aga.Controls.Tree.NodePosition>[] over)
+        {
+            Assert.False(tree.IsHandleCreated);
+            var start = At(tree, node, Aga.Controls.Tree.NodePosition.Inside);
+            Key(tree, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, start.X, start.Y, 0));
+            Key(tree, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, start.X + 20, start.Y + 20, 0));
+            var data = new DataObject(tree.SelectedNodes.ToArray());
+            DragEventArgs args = null;
+            var effects = over.Select(place =>
+            {
+                var p = tree.PointToScreen(At(tree, place.Item1, place.Item2));
+                args = new DragEventArgs(data, 1, p.X, p.Y, DragDropEffects.Move, DragDropEffects.None);
+                Key(tree, "OnDragOver", args);
+                Assert.Same(place.Item1, tree.DropPosition.Node);
+                return args.Effect;
+            }).ToArray();
+            if (args.Effect != DragDropEffects.None)
+                Key(tree, "OnDragDrop", args);
+            typeof(Control).GetMethod("DestroyHandle", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(tree, null);
+            return effects;
+        }
+
+        static Tuple<Aga.Controls.Tree.TreeNodeAdv, Aga.Controls.Tree.NodePosition> Place(Aga.Controls.Tree.TreeNodeAdv node, Aga.Controls.Tree.NodePosition position)
+        {
+            return Tuple.Create(node, position);
+        }
+
+        [Fact]
+        public void DragAndDropInTheTreeView()
+        {
+            using (var form = SignedIn())
+            {
+                var pm = form.PortfolioManager;
+                pm.Strategies[0].Name = "Trend";
+                pm.Strategies.AddStrategy("Breakout");
+                pm.Strategies.AddStrategy("Momentum");
+                pm.Strategies[0].Signals.Add("MovAvg LE", null);
+                pm.Strategies[0].Signals.Add("Channel SE", null);
+                var tree = form.TreeWindow.Tree;
+                var nodes = tree.Root.Children;
+
+                // Trend over itself is refused; after Momentum it goes.
+                Assert.Equal(new[] { DragDropEffects.None, DragDropEffects.Move },
+                    Drag(tree, nodes[0], Place(nodes[0], Aga.Controls.Tree.NodePosition.After), Place(nodes[2], Aga.Controls.Tree.NodePosition.After)));
+                Assert.Equal(new[] { "Breakout", "Momentum", "Trend" }, Names(pm));
+
+                // A signal into another strategy.
+                nodes[2].Expand();
+                nodes[2].Children[1].Expand();
+                Assert.Equal(new[] { DragDropEffects.Move }, Drag(tree, nodes[2].Children[1].Children[1], Place(nodes[0], Aga.Controls.Tree.NodePosition.Inside)));
+                Assert.Equal(new[] { "MovAvg LE" }, pm.Strategies[2].Signals.Select(s => s.Name));
+                Assert.Equal(new[] { "Channel SE" }, pm.Strategies[0].Signals.Select(s => s.Name));
+            }
+        }
+
         static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
         {
             return items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripMenuItem ? Items(((ToolStripMenuItem)i).DropDownItems) : new ToolStripItem[0]));
