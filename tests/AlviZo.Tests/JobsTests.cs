@@ -1,13 +1,17 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using Aga.Controls.Tree;
 using BugSlayerClientNET;
 using DormeMex;
 using DormeMex.commands;
 using PMAdapterInterface.environment;
 using PMAdapterInterface.portfolio;
+using WeifenLuo.WinFormsUI.Docking;
 using Xunit;
 
 namespace AlviZo.Tests
@@ -41,11 +45,35 @@ namespace AlviZo.Tests
             return (T)parent.Controls.Find(name, true).Single();
         }
 
+        static IEnumerable<Control> Controls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
+        }
+
+        static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
+        {
+            return items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripMenuItem ? Items(((ToolStripMenuItem)i).DropDownItems) : new ToolStripItem[0]));
+        }
+
+        static ToolStripItem MenuItem(MainForm form, string name) { return Items(form.MainMenuStrip.Items).Single(i => i.Name == name); }
+
+        static ToolStripItem[] RecentMenu(MainForm form)
+        {
+            return ((ToolStripMenuItem)MenuItem(form, "toolStripMenuRecentPortfolio")).DropDownItems.Cast<ToolStripItem>().ToArray();
+        }
+
         static void Run(MainForm form, UICommandID id)
         {
             var command = form.MainController.Commands.GetCommand(id);
             Assert.True(command.GetIsEnabled(true), id + " enabled");
             command.Do();
+        }
+
+        /// <summary>Clicks a menu or toolbar item as a user can: only while it is on.</summary>
+        static void Click(ToolStripItem item)
+        {
+            Assert.True(item.Enabled, item.Name + " enabled");
+            item.PerformClick();
         }
 
         /// <summary>
@@ -64,7 +92,7 @@ namespace AlviZo.Tests
                         return;
                     timer.Stop();
                     // The system box draws its text; the portfolio's own box shows it in a label.
-                    var text = box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(box)
+                    var text = box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box)
                         ?? string.Join(" ", Controls(box).OfType<Label>().Select(l => l.Text));
                     seen = box.Text + ": " + text;
                     Controls(box).OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
@@ -75,12 +103,88 @@ namespace AlviZo.Tests
             return seen;
         }
 
-        static IEnumerable<Control> Controls(Control parent)
+        static string[] Names(IPortfolioManager pm) { return pm.Strategies.Select(s => s.Name).ToArray(); }
+
+        static Instrument Symbol(IPortfolioManager pm, string name)
         {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
+            var symbol = pm.DefaultSymbolInfo.Defaults;
+            Assert.True(pm.GetOrAddSymbol(name, "Local", ref symbol));
+            return symbol;
         }
 
-        static string[] Names(IPortfolioManager pm) { return pm.Strategies.Select(s => s.Name).ToArray(); }
+        static string[] Column(ISymbolsGrid grid, int column) { return Enumerable.Range(0, grid.RowCount - 1).Select(r => grid.Symbols[r, column].Name ?? "").ToArray(); }
+
+        /// <summary>Floats a dock window out of the main window, which is never shown, so that its controls take the focus.</summary>
+        static void Float(DockContent window)
+        {
+            window.Show(window.DockPanel, DockState.Float);
+            Application.DoEvents();
+        }
+
+        /// <summary>What the system does on a key, mouse or drag input: the control's own handling, then its events.</summary>
+        static void Send(Control control, string handler, EventArgs args)
+        {
+            typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { args });
+        }
+
+        /// <summary>Types text into a grid cell: the first key opens the cell's editor, the last key ends it.</summary>
+        static void Type(SourceGrid.Grid grid, int row, int column, string text, Keys end = Keys.Enter)
+        {
+            grid.Focus();
+            grid.Selection.Focus(new SourceGrid.Position(row, column), true);
+            Send(grid, "OnKeyPress", new KeyPressEventArgs(text[0]));
+            var box = grid.Controls.OfType<DevAge.Windows.Forms.DevAgeTextBoxButton>().Single().TextBox;
+            Assert.False(box.ReadOnly);
+            box.Text = text;
+            Send(box, "OnKeyDown", new KeyEventArgs(end));
+        }
+
+        static IEnumerable<TreeNodeAdv> Shown(TreeNodeAdv node)
+        {
+            return node.Children.SelectMany(c => new[] { c }.Concat(c.IsExpanded ? Shown(c) : new TreeNodeAdv[0]));
+        }
+
+        /// <summary>A point on a node's row, past its expander: near its top, middle or bottom for before, inside or after.</summary>
+        static Point At(TreeViewAdv tree, TreeNodeAdv node, NodePosition position)
+        {
+            // The tree's rows are its font's height and 4 pixels high.
+            int height = tree.Font.Height + 4, row = Shown(tree.Root).ToList().IndexOf(node);
+            return new Point(node.Level * 16 + 8, row * height + (position == NodePosition.Before ? 1
+                : position == NodePosition.After ? height - 2 : height / 2));
+        }
+
+        /// <summary>
+        /// Drags a node with the mouse over the given places and drops it on the last one when the tree lets it;
+        /// gives the effect the tree showed at each place. The main window is never shown, so the tree has no
+        /// window and DoDragDrop returns at once: the drag events the system sends come from here, and the
+        /// tree's window goes again after the drop.
+        /// </summary>
+        static DragDropEffects[] Drag(TreeViewAdv tree, TreeNodeAdv node, params Tuple<TreeNodeAdv, NodePosition>[] over)
+        {
+            Assert.False(tree.IsHandleCreated);
+            var start = At(tree, node, NodePosition.Inside);
+            Send(tree, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, start.X, start.Y, 0));
+            Send(tree, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, start.X + 20, start.Y + 20, 0));
+            var data = new DataObject(tree.SelectedNodes.ToArray());
+            DragEventArgs args = null;
+            var effects = over.Select(place =>
+            {
+                var p = tree.PointToScreen(At(tree, place.Item1, place.Item2));
+                args = new DragEventArgs(data, 1, p.X, p.Y, DragDropEffects.Move, DragDropEffects.None);
+                Send(tree, "OnDragOver", args);
+                Assert.Same(place.Item1, tree.DropPosition.Node);
+                return args.Effect;
+            }).ToArray();
+            if (args.Effect != DragDropEffects.None)
+                Send(tree, "OnDragDrop", args);
+            typeof(Control).GetMethod("DestroyHandle", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, null);
+            return effects;
+        }
+
+        static Tuple<TreeNodeAdv, NodePosition> Place(TreeNodeAdv node, NodePosition position)
+        {
+            return Tuple.Create(node, position);
+        }
 
         [Fact]
         public void SaveToAPwsAndLoadItBack()
@@ -141,7 +245,51 @@ namespace AlviZo.Tests
                 File.Delete(path);
             }
         }
-            [Fact]
+
+        [Fact]
+        public void OpenARecentFile()
+        {
+            var first = TempPws();
+            var second = TempPws();
+            try
+            {
+                // The list kept in the registry starts empty.
+                for (int i = 1; i <= 16; i++)
+                    SimplesNET.RegHelpers.SaveRegistryString(@"AlviZo\RecentList", "File" + i, "");
+                using (var form = SignedIn())
+                {
+                    var pm = form.PortfolioManager;
+                    pm.Strategies[0].Name = "First";
+                    File.WriteAllBytes(first, form.PortfolioManagerSite.Serialize(pm));
+                    pm.Strategies[0].Name = "Second";
+                    pm.Strategies.AddStrategy("Other");
+                    File.WriteAllBytes(second, form.PortfolioManagerSite.Serialize(pm));
+                    Load(form, first);
+                    Load(form, second);
+
+                    // The newest first, numbered, with Ctrl+1, Ctrl+2.
+                    var recent = RecentMenu(form);
+                    Assert.Equal(new[] { "1. " + second, "2. " + first }, recent.Select(i => i.Text));
+                    Assert.Equal(Keys.Control | Keys.D2, ((ToolStripMenuItem)recent[1]).ShortcutKeys);
+                    recent[1].PerformClick();
+                    Assert.Equal(new[] { "First" }, Names(pm));
+                    Assert.Equal(new[] { "1. " + first, "2. " + second }, RecentMenu(form).Select(i => i.Text));
+
+                    // A file gone since is reported, dropped from the list, and the portfolio stays.
+                    File.Delete(second);
+                    Assert.Contains("The portfolio file does not exist.", Answer("OK", RecentMenu(form)[1].PerformClick));
+                    Assert.Equal(new[] { "First" }, Names(pm));
+                    Assert.Equal(new[] { first }, new DormeMex.Persist.RecentPortfolioList().RecentPortfolios.Values);
+                }
+            }
+            finally
+            {
+                File.Delete(first);
+                File.Delete(second);
+            }
+        }
+
+        [Fact]
         public void DataRangeSettingsGoIntoThePortfolioAndBack()
         {
             using (var form = SignedIn())
@@ -185,14 +333,86 @@ namespace AlviZo.Tests
             }
         }
 
-        static Instrument Symbol(IPortfolioManager pm, string name)
+        [Fact]
+        public void ManageInTheGridAndTheTreeWithTheKeys()
         {
-            var symbol = pm.DefaultSymbolInfo.Defaults;
-            Assert.True(pm.GetOrAddSymbol(name, "Local", ref symbol));
-            return symbol;
+            using (var form = SignedIn())
+            {
+                var pm = form.PortfolioManager;
+                pm.Strategies[0].Name = "Trend";
+                pm.Strategies.AddStrategy("Breakout");
+                pm.Strategies[0].Signals.Add("MovAvg LE", new[] { new KeyValuePair<string, string>("Length", "9") });
+                pm.Strategies[0].Signals.Add("Channel SE", null);
+                Float(form.GridWindow);
+                Float(form.TreeWindow);
+                var grid = form.GridWindow.Grid;
+                var trend = pm.Strategies[0].Grid;
+
+                // Trend's rows start at grid row 3, under the two header rows and its own.
+                Type(grid, 3, 0, "MSFT");
+                Type(grid, 4, 0, "AAPL");
+                Type(grid, 3, 1, "SPX");
+                Assert.Equal(new[] { "MSFT", "AAPL" }, Column(trend, 0));
+                Assert.Equal("SPX", trend.Symbols[0, 1].Name);
+                Assert.Equal("MSFT 1 Day", grid[3, 0].DisplayText);
+                // Escape leaves a mistyped cell as it was.
+                Type(grid, 4, 0, "APPL", Keys.Escape);
+                Assert.Equal(new[] { "MSFT", "AAPL" }, Column(trend, 0));
+
+                // Ctrl+C on a signal in the tree, Ctrl+V on another strategy's signals.
+                var tree = form.TreeWindow.Tree;
+                tree.Focus();
+                tree.SelectedNode = tree.Root.Children[0].Children[1].Children[0];
+                Send(tree, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.C));
+                tree.SelectedNode = tree.Root.Children[1].Children[1];
+                Send(tree, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.V));
+                Assert.Equal("MovAvg LE", pm.Strategies[1].Signals.Single().Name);
+                Assert.Equal("9", pm.Strategies[1].Signals[0].InputValue(0));
+
+                // Delete removes the selected signal, instrument or strategy; on a list it does nothing.
+                tree.SelectedNode = tree.Root.Children[0].Children[1].Children[1];
+                Send(tree, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+                Assert.Equal(new[] { "MovAvg LE" }, pm.Strategies[0].Signals.Select(s => s.Name));
+                tree.SelectedNode = tree.Root.Children[0].Children[0].Children[1];
+                Send(tree, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+                Assert.Equal(new[] { "MSFT" }, Column(trend, 0));
+                // No instrument follows: the selection goes to their list.
+                Assert.Same(tree.Root.Children[0].Children[0], tree.SelectedNode);
+                Send(tree, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+                Assert.Equal(new[] { "MSFT" }, Column(trend, 0));
+                tree.SelectedNode = tree.Root.Children[1];
+                Send(tree, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+                Assert.Equal(new[] { "Trend" }, Names(pm));
+            }
         }
 
-        static string[] Column(ISymbolsGrid grid, int column) { return Enumerable.Range(0, grid.RowCount - 1).Select(r => grid.Symbols[r, column].Name ?? "").ToArray(); }
+        [Fact]
+        public void DragAndDropInTheTreeView()
+        {
+            using (var form = SignedIn())
+            {
+                var pm = form.PortfolioManager;
+                pm.Strategies[0].Name = "Trend";
+                pm.Strategies.AddStrategy("Breakout");
+                pm.Strategies.AddStrategy("Momentum");
+                pm.Strategies[0].Signals.Add("MovAvg LE", null);
+                pm.Strategies[0].Signals.Add("Channel SE", null);
+                var tree = form.TreeWindow.Tree;
+                var nodes = tree.Root.Children;
+
+                // Trend over itself is refused; after Momentum it goes.
+                Assert.Equal(new[] { DragDropEffects.None, DragDropEffects.Move },
+                    Drag(tree, nodes[0], Place(nodes[0], NodePosition.After), Place(nodes[2], NodePosition.After)));
+                Assert.Equal(new[] { "Breakout", "Momentum", "Trend" }, Names(pm));
+
+                // A signal into another strategy.
+                nodes[2].Expand();
+                nodes[2].Children[1].Expand();
+                Assert.Equal(new[] { DragDropEffects.Move }, Drag(tree, nodes[2].Children[1].Children[1], Place(nodes[0], NodePosition.Inside)));
+                Assert.Equal(new[] { "MovAvg LE" }, pm.Strategies[2].Signals.Select(s => s.Name));
+                Assert.Equal(new[] { "Channel SE" }, pm.Strategies[0].Signals.Select(s => s.Name));
+            }
+        }
 
         [Fact]
         public void CsvCopyAndPaste()
@@ -244,13 +464,6 @@ namespace AlviZo.Tests
             }
         }
 
-        /// <summary>Clicks a menu or toolbar item as a user can: only while it is on.</summary>
-        static void Click(ToolStripItem item)
-        {
-            Assert.True(item.Enabled, item.Name + " enabled");
-            item.PerformClick();
-        }
-
         [Fact]
         public void BacktestAndRealTimeRunWithTheirWindows()
         {
@@ -290,213 +503,6 @@ namespace AlviZo.Tests
                 Assert.False(MenuItem(form, "portfolioRTStripMenuItem").Available);
                 Click(tools["toolStripViewBackTest"]);
                 Assert.Equal("RealTime run finished", reports.Last());
-            }
-        }
-
-        /// <summary>Floats a dock window out of the main window, which is never shown, so that its controls take the focus.</summary>
-        static void Float(WeifenLuo.WinFormsUI.Docking.DockContent window)
-        {
-            window.Show(window.DockPanel, WeifenLuo.WinFormsUI.Docking.DockState.Float);
-            Application.DoEvents();
-        }
-
-        /// <summary>What the system does on a key: the control's own key handling, then its events.</summary>
-        static void Key(Control control, string handler, EventArgs args)
-        {
-            typeof(Control).GetMethod(handler, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { args });
-        }
-
-        /// <summary>Types text into a grid cell: the first key opens the cell's editor, the last key ends it.</summary>
-        static void Type(SourceGrid.Grid grid, int row, int column, string text, Keys end = Keys.Enter)
-        {
-            grid.Focus();
-            grid.Selection.Focus(new SourceGrid.Position(row, column), true);
-            Key(grid, "OnKeyPress", new KeyPressEventArgs(text[0]));
-            var box = grid.Controls.OfType<DevAge.Windows.Forms.DevAgeTextBoxButton>().Single().TextBox;
-            Assert.False(box.ReadOnly);
-            box.Text = text;
-            Key(box, "OnKeyDown", new KeyEventArgs(end));
-        }
-
-        [Fact]
-        public void ManageInTheGridAndTheTreeWithTheKeys()
-        {
-            using (var form = SignedIn())
-            {
-                var pm = form.PortfolioManager;
-                pm.Strategies[0].Name = "Trend";
-                pm.Strategies.AddStrategy("Breakout");
-                pm.Strategies[0].Signals.Add("MovAvg LE", new[] { new KeyValuePair<string, string>("Length", "9") });
-                pm.Strategies[0].Signals.Add("Channel SE", null);
-                Float(form.GridWindow);
-                Float(form.TreeWindow);
-                var grid = form.GridWindow.Grid;
-                var trend = pm.Strategies[0].Grid;
-
-                // Trend's rows start at grid row 3, under the two header rows and its own.
-                Type(grid, 3, 0, "MSFT");
-                Type(grid, 4, 0, "AAPL");
-                Type(grid, 3, 1, "SPX");
-                Assert.Equal(new[] { "MSFT", "AAPL" }, Column(trend, 0));
-                Assert.Equal("SPX", trend.Symbols[0, 1].Name);
-                Assert.Equal("MSFT 1 Day", grid[3, 0].DisplayText);
-                // Escape leaves a mistyped cell as it was.
-                Type(grid, 4, 0, "APPL", Keys.Escape);
-                Assert.Equal(new[] { "MSFT", "AAPL" }, Column(trend, 0));
-
-                // Ctrl+C on a signal in the tree, Ctrl+V on another strategy's signals.
-                var tree = form.TreeWindow.Tree;
-                tree.Focus();
-                tree.SelectedNode = tree.Root.Children[0].Children[1].Children[0];
-                Key(tree, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.C));
-                tree.SelectedNode = tree.Root.Children[1].Children[1];
-                Key(tree, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.V));
-                Assert.Equal("MovAvg LE", pm.Strategies[1].Signals.Single().Name);
-                Assert.Equal("9", pm.Strategies[1].Signals[0].InputValue(0));
-
-                // Delete removes the selected signal, instrument or strategy; on a list it does nothing.
-                tree.SelectedNode = tree.Root.Children[0].Children[1].Children[1];
-                Key(tree, "OnKeyDown", new KeyEventArgs(Keys.Delete));
-                Assert.Equal(new[] { "MovAvg LE" }, pm.Strategies[0].Signals.Select(s => s.Name));
-                tree.SelectedNode = tree.Root.Children[0].Children[0].Children[1];
-                Key(tree, "OnKeyDown", new KeyEventArgs(Keys.Delete));
-                Assert.Equal(new[] { "MSFT" }, Column(trend, 0));
-                // No instrument follows: the selection goes to their list.
-                Assert.Same(tree.Root.Children[0].Children[0], tree.SelectedNode);
-                Key(tree, "OnKeyDown", new KeyEventArgs(Keys.Delete));
-                Assert.Equal(new[] { "MSFT" }, Column(trend, 0));
-                tree.SelectedNode = tree.Root.Children[1];
-                Key(tree, "OnKeyDown", new KeyEventArgs(Keys.Delete));
-                Assert.Equal(new[] { "Trend" }, Names(pm));
-            }
-        }
-
-        static IEnumerable<Aga.Controls.Tree.TreeNodeAdv> Shown(Aga.Controls.Tree.TreeNodeAdv node)
-        {
-            return node.Children.SelectMany(c => new[] { c }.Concat(c.IsExpanded ? Shown(c) : new Aga.Controls.Tree.TreeNodeAdv[0]));
-        }
-
-        /// <summary>A point on a node's row, past its expander: near its top, middle or bottom for before, inside or after.</summary>
-        static System.Drawing.Point At(Aga.Controls.Tree.TreeViewAdv tree, Aga.Controls.Tree.TreeNodeAdv node, Aga.Controls.Tree.NodePosition position)
-        {
-            // The tree's rows are its font's height and 4 pixels high.
-            int height = tree.Font.Height + 4, row = Shown(tree.Root).ToList().IndexOf(node);
-            return new System.Drawing.Point(node.Level * 16 + 8, row * height + (position == Aga.Controls.Tree.NodePosition.Before ? 1
-                : position == Aga.Controls.Tree.NodePosition.After ? height - 2 : height / 2));
-        }
-
-        /// <summary>
-        /// Drags a node with the mouse over the given places and drops it on the last one when the tree lets it;
-        /// gives the effect the tree showed at each place. The main window is never shown, so the tree has no
-        /// window and DoDragDrop returns at once: the drag events the system sends come from here, and the
-        /// tree's window goes again after the drop.
-        /// </summary>
-        static DragDropEffects[] Drag(Aga.Controls.Tree.TreeViewAdv tree, Aga.Controls.Tree.TreeNodeAdv node, params Tuple<Aga.Controls.Tree.TreeNodeAdv, Aga.Controls.Tree.NodePosition>[] over)
-        {
-            Assert.False(tree.IsHandleCreated);
-            var start = At(tree, node, Aga.Controls.Tree.NodePosition.Inside);
-            Key(tree, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, start.X, start.Y, 0));
-            Key(tree, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, start.X + 20, start.Y + 20, 0));
-            var data = new DataObject(tree.SelectedNodes.ToArray());
-            DragEventArgs args = null;
-            var effects = over.Select(place =>
-            {
-                var p = tree.PointToScreen(At(tree, place.Item1, place.Item2));
-                args = new DragEventArgs(data, 1, p.X, p.Y, DragDropEffects.Move, DragDropEffects.None);
-                Key(tree, "OnDragOver", args);
-                Assert.Same(place.Item1, tree.DropPosition.Node);
-                return args.Effect;
-            }).ToArray();
-            if (args.Effect != DragDropEffects.None)
-                Key(tree, "OnDragDrop", args);
-            typeof(Control).GetMethod("DestroyHandle", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(tree, null);
-            return effects;
-        }
-
-        static Tuple<Aga.Controls.Tree.TreeNodeAdv, Aga.Controls.Tree.NodePosition> Place(Aga.Controls.Tree.TreeNodeAdv node, Aga.Controls.Tree.NodePosition position)
-        {
-            return Tuple.Create(node, position);
-        }
-
-        [Fact]
-        public void DragAndDropInTheTreeView()
-        {
-            using (var form = SignedIn())
-            {
-                var pm = form.PortfolioManager;
-                pm.Strategies[0].Name = "Trend";
-                pm.Strategies.AddStrategy("Breakout");
-                pm.Strategies.AddStrategy("Momentum");
-                pm.Strategies[0].Signals.Add("MovAvg LE", null);
-                pm.Strategies[0].Signals.Add("Channel SE", null);
-                var tree = form.TreeWindow.Tree;
-                var nodes = tree.Root.Children;
-
-                // Trend over itself is refused; after Momentum it goes.
-                Assert.Equal(new[] { DragDropEffects.None, DragDropEffects.Move },
-                    Drag(tree, nodes[0], Place(nodes[0], Aga.Controls.Tree.NodePosition.After), Place(nodes[2], Aga.Controls.Tree.NodePosition.After)));
-                Assert.Equal(new[] { "Breakout", "Momentum", "Trend" }, Names(pm));
-
-                // A signal into another strategy.
-                nodes[2].Expand();
-                nodes[2].Children[1].Expand();
-                Assert.Equal(new[] { DragDropEffects.Move }, Drag(tree, nodes[2].Children[1].Children[1], Place(nodes[0], Aga.Controls.Tree.NodePosition.Inside)));
-                Assert.Equal(new[] { "MovAvg LE" }, pm.Strategies[2].Signals.Select(s => s.Name));
-                Assert.Equal(new[] { "Channel SE" }, pm.Strategies[0].Signals.Select(s => s.Name));
-            }
-        }
-
-        static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
-        {
-            return items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripMenuItem ? Items(((ToolStripMenuItem)i).DropDownItems) : new ToolStripItem[0]));
-        }
-
-        static ToolStripItem MenuItem(MainForm form, string name) { return Items(form.MainMenuStrip.Items).Single(i => i.Name == name); }
-
-        static ToolStripItem[] RecentMenu(MainForm form)
-        {
-            return ((ToolStripMenuItem)MenuItem(form, "toolStripMenuRecentPortfolio")).DropDownItems.Cast<ToolStripItem>().ToArray();
-        }
-
-        [Fact]
-        public void OpenARecentFile()
-        {
-            var first = TempPws();
-            var second = TempPws();
-            try
-            {
-                // The list kept in the registry starts empty.
-                SimplesNET.RegHelpers.RemoveRegistryKeysAndValues("AlviZo", new[] { "RecentList" }, null, false, null);
-                using (var form = SignedIn())
-                {
-                    var pm = form.PortfolioManager;
-                    pm.Strategies[0].Name = "First";
-                    File.WriteAllBytes(first, form.PortfolioManagerSite.Serialize(pm));
-                    pm.Strategies[0].Name = "Second";
-                    pm.Strategies.AddStrategy("Other");
-                    File.WriteAllBytes(second, form.PortfolioManagerSite.Serialize(pm));
-                    Load(form, first);
-                    Load(form, second);
-
-                    // The newest first, numbered, with Ctrl+1, Ctrl+2.
-                    var recent = RecentMenu(form);
-                    Assert.Equal(new[] { "1. " + second, "2. " + first }, recent.Select(i => i.Text));
-                    Assert.Equal(Keys.Control | Keys.D2, ((ToolStripMenuItem)recent[1]).ShortcutKeys);
-                    recent[1].PerformClick();
-                    Assert.Equal(new[] { "First" }, Names(pm));
-                    Assert.Equal(new[] { "1. " + first, "2. " + second }, RecentMenu(form).Select(i => i.Text));
-
-                    // A file gone since is reported, dropped from the list, and the portfolio stays.
-                    File.Delete(second);
-                    Assert.Contains("The portfolio file does not exist.", Answer("OK", RecentMenu(form)[1].PerformClick));
-                    Assert.Equal(new[] { "First" }, Names(pm));
-                    Assert.Equal(new[] { first }, new DormeMex.Persist.RecentPortfolioList().RecentPortfolios.Values);
-                }
-            }
-            finally
-            {
-                File.Delete(first);
-                File.Delete(second);
             }
         }
 
