@@ -308,8 +308,7 @@ namespace AlviZo.Tests
                 Assert.Equal(ReloadType.OneDay, data.ReloadIntervalType);
 
                 // Bars back on an instrument that does not break on sessions is reported.
-                var symbol = form.PortfolioManager.DefaultSymbolInfo.Defaults;
-                Assert.True(form.PortfolioManager.GetOrAddSymbol("MSFT", "Local", ref symbol));
+                var symbol = Symbol(form.PortfolioManager, "MSFT");
                 symbol.BreakOnSession = false;
                 form.PortfolioManager.Strategies[0].Grid.Symbols[0, 0] = symbol;
                 Assert.Contains("Break on Session is not valid with a bars back data range.", Answer("OK", () => Find<ComboBox>(window, "comboBoxBackType").SelectedIndex = 0));
