@@ -1342,6 +1342,7 @@ namespace DormeMex
 		private void toolStripMenuItemLogout_Click( object sender, EventArgs e )
 		{
 			PortfolioManagerSite.Logout();
+			mainController.Commands.Refresh();
 		}
 
 		#endregion

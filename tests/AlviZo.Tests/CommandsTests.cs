@@ -98,8 +98,11 @@ namespace AlviZo.Tests
                 Run(commands, UICommandID.UncheckAllStrategies);
                 Assert.True(pm.Strategies.All(s => !s.Enabled));
 
+                // Delete asks first: No keeps the strategies, Yes removes them.
                 Select(form).SelectStrategyWithSymbols(new[] { 1, 2 });
-                Run(commands, UICommandID.RemoveStrategy);
+                Assert.Contains(DormeMex.Properties.Resources.deleteStrategyWarning, JobsTests.Answer("No", () => Run(commands, UICommandID.RemoveStrategy)));
+                Assert.Equal(5, pm.Strategies.Count);
+                JobsTests.Answer("Yes", () => Run(commands, UICommandID.RemoveStrategy));
                 Assert.Equal(new[] { "A", "Strategy 1", "A 1" }, Names(pm));
             }
         }
@@ -247,6 +250,11 @@ namespace AlviZo.Tests
                     var saved = Names(pm);
                     Run(commands, UICommandID.SavePortfolio);
                     Assert.False(commands.GetCommand(UICommandID.SavePortfolio).GetIsEnabled(true));
+                    // The risk aversion of the portfolio settings is a change too.
+                    var riskAversion = (System.Windows.Forms.ComboBox)form.PortfolioSettingsWindow.Controls.Find("riskAversion", true).Single();
+                    riskAversion.SelectedIndex = riskAversion.SelectedIndex == 0 ? 1 : 0;
+                    Assert.True(commands.GetCommand(UICommandID.SavePortfolio).GetIsEnabled());
+                    Run(commands, UICommandID.SavePortfolio);
 
                     Run(commands, UICommandID.NewPortfolio);
                     Assert.Equal(1, form.PortfolioManager.Strategies.Count);
@@ -254,6 +262,11 @@ namespace AlviZo.Tests
                     Load(form, WspCreateType.Load, path);
                     Assert.Equal(3, saved.Length);
                     Assert.Equal(saved, Names(form.PortfolioManager));
+
+                    // Logout turns the signed-in commands off at once.
+                    JobsTests.MenuItem(form, "toolStripMenuItemLogout").PerformClick();
+                    Assert.False(commands.GetCommand(UICommandID.AddStrategy).GetIsEnabled());
+                    Assert.False(commands.GetCommand(UICommandID.NewPortfolio).GetIsEnabled());
                 }
             }
             finally

@@ -55,7 +55,7 @@ namespace AlviZo.Tests
             return items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripMenuItem ? Items(((ToolStripMenuItem)i).DropDownItems) : new ToolStripItem[0]));
         }
 
-        static ToolStripItem MenuItem(MainForm form, string name) { return Items(form.MainMenuStrip.Items).Single(i => i.Name == name); }
+        internal static ToolStripItem MenuItem(MainForm form, string name) { return Items(form.MainMenuStrip.Items).Single(i => i.Name == name); }
 
         static ToolStripItem[] RecentMenu(MainForm form)
         {
@@ -80,7 +80,7 @@ namespace AlviZo.Tests
         /// Runs act while a timer answers the first modal box it brings up with the named button;
         /// gives the box's title and message, or null when no box came.
         /// </summary>
-        static string Answer(string button, Action act)
+        internal static string Answer(string button, Action act)
         {
             string seen = null;
             using (var timer = new Timer { Interval = 50 })
@@ -380,7 +380,7 @@ namespace AlviZo.Tests
                 Send(tree, "OnKeyDown", new KeyEventArgs(Keys.Delete));
                 Assert.Equal(new[] { "MSFT" }, Column(trend, 0));
                 tree.SelectedNode = tree.Root.Children[1];
-                Send(tree, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+                Assert.Contains(DormeMex.Properties.Resources.deleteStrategyWarning, Answer("Yes", () => Send(tree, "OnKeyDown", new KeyEventArgs(Keys.Delete))));
                 Assert.Equal(new[] { "Trend" }, Names(pm));
             }
         }
@@ -476,6 +476,13 @@ namespace AlviZo.Tests
                 pm.Strategies[0].Grid.Symbols[0, 0] = Symbol(pm, "MSFT;NASDAQ;0");
                 pm.Strategies[1].Grid.Symbols[0, 0] = Symbol(pm, "AAPL;NASDAQ;0");
 
+                // The settings typed into the windows are checked first: a wrong one stops the run, with its message.
+                var capital = Find<TextBox>(form.PortfolioSettingsWindow, "initialCapital");
+                capital.Text = "";
+                Assert.Contains(DormeMex.Properties.Resources.enterTheNumber, Answer("OK", () => Click(tools["toolStripBackTest"])));
+                Assert.False(tools["toolStripViewBackTest"].Enabled);
+                capital.Text = "75000";
+
                 // An informational instrument without its tradeable one stops the run, with its message.
                 pm.Strategies[1].Grid.Symbols[1, 1] = Symbol(pm, "SPX;CBOE;0");
                 Assert.Contains("Each tradeable symbol must have a corresponding informational symbol.", Answer("OK", () => Click(tools["toolStripBackTest"])));
@@ -484,6 +491,16 @@ namespace AlviZo.Tests
                 Click(tools["toolStripBackTest"]);
                 Click(tools["toolStripViewBackTest"]);
                 Assert.Equal("BackTest: 2 strategies, 3 instruments, Last", reports.Single());
+                Assert.Equal(75000, pm.PortfolioProperties.InitialCapital);
+
+                // Real time needs a data range that reaches now.
+                var anchor = Find<CheckBox>(form.DataRangeWindow, "buttonAnchor2");
+                Find<RadioButton>(form.DataRangeWindow, "radioButtonDateRange").Checked = true;
+                anchor.Checked = false;
+                var refused = Answer("OK", () => Click(MenuItem(form, "RunRTBackTestingToolStripMenuItem")));
+                Assert.Contains(DormeMex.Properties.Resources.RTNotPossibleOnHistoricalData.Split('|')[1], refused);
+                Assert.Equal(Mode.eModeBackTest, form.Environment.CurrentMode);
+                anchor.Checked = true;
 
                 // The real-time run brings its graph windows and View menu items, and its stop button.
                 Click(MenuItem(form, "RunRTBackTestingToolStripMenuItem"));

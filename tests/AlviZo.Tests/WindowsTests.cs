@@ -98,7 +98,7 @@ namespace AlviZo.Tests
                 tree.SelectedNode = tree.Root.Children[1];
                 window.NodeTextBox.BeginEdit();
                 tree.Controls.OfType<TextBox>().Single().Text = "Momentum (Broker: Paper trader)";
-                window.NodeTextBox.EndEdit(true);
+                Assert.Contains(DormeMex.Properties.Resources.renameStrategyWarning, JobsTests.Answer("Yes", () => window.NodeTextBox.EndEdit(true)));
                 Assert.Equal("Momentum", strategies[1].Name);
                 // A name another strategy has is refused.
                 tree.SelectedNode = tree.Root.Children[1];

@@ -18,7 +18,8 @@ namespace DormeMex.Controls
 
         /// <summary>
         /// The typed text, without the " (Broker: ...)" the node shows after the name, becomes the
-        /// strategy's name. An empty name, or one another strategy has, is refused.
+        /// strategy's name once the user agrees, since a rename can not be undone. An empty name,
+        /// the same name, or one another strategy has, is refused.
         /// </summary>
         protected override void DoApplyChanges(TreeNodeAdv node, Control editor)
         {
@@ -32,7 +33,9 @@ namespace DormeMex.Controls
             name = name.Trim();
             var strategies = FuncPortfolioManager().Strategies;
             int index = node.Index;
-            if (name.Length == 0 || strategies.Where((s, i) => i != index).Any(s => s.Name == name))
+            if (name.Length == 0 || name == strategies[index].Name || strategies.Where((s, i) => i != index).Any(s => s.Name == name))
+                return;
+            if (ProductPathInfo.ProductPathInfo.MessageBox(Properties.Resources.renameStrategyWarning, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes)
                 return;
             strategies[index].Name = name;
         }

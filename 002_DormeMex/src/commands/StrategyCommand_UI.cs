@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Windows.Forms;
 using PMAdapterInterface.environment;
 using PMAdapterInterface.portfolio;
 
@@ -61,6 +62,8 @@ namespace DormeMex.commands
                     Strategies.AddStrategy("");
                     break;
                 case UICommandID.RemoveStrategy:
+                    if (ProductPathInfo.ProductPathInfo.MessageBox(Properties.Resources.deleteStrategyWarning, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes)
+                        break;
                     Strategies.Remove(selected);
                     Env.DataMediator.SelectStrategyWithSymbols(new[] { Math.Min(selected[0], Strategies.Count - 1) });
                     break;

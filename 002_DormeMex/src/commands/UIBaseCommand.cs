@@ -338,6 +338,7 @@ namespace DormeMex.commands
 
 namespace MCCommand
 {
+    using DormeMex.Common;
     using DormeMex.commands;
 
     /// <summary>
@@ -359,19 +360,48 @@ namespace MCCommand
             return wrapped.GetIsEnabled(true);
         }
 
+        /// <summary>
+        /// A run takes what the windows hold: Verify puts it into the portfolio first, and a wrong
+        /// value stops the run with its message, as Save does. Real-time and auto trading need a
+        /// data range that reaches now (DataRangeWindow.CanStartRT).
+        /// </summary>
+        bool CanRun()
+        {
+            if (id != UICommandID.BackTest && id != UICommandID.Optimize && id != UICommandID.RTBackTest && id != UICommandID.AutoTrade)
+                return true;
+            try
+            {
+                UIEnvironment.Verify();
+            }
+            catch (VerifyingException exc)
+            {
+                ProductPathInfo.ProductPathInfo.MessageBox(exc.Message);
+                return false;
+            }
+            if (id == UICommandID.BackTest || id == UICommandID.Optimize || UIEnvironment.DataRangeWindow.CanStartRT)
+                return true;
+            // The text is its heading, then after '|' the advice.
+            string text = id == UICommandID.RTBackTest ? DormeMex.Properties.Resources.RTNotPossibleOnHistoricalData : DormeMex.Properties.Resources.ATNotPossibleOnHistoricalData;
+            ProductPathInfo.ProductPathInfo.MessageBox(text.Replace("|", System.Environment.NewLine));
+            return false;
+        }
+
         public override void Do()
         {
-            wrapped.Do();
+            if (CanRun())
+                wrapped.Do();
         }
 
         public override void Do(object _data)
         {
-            wrapped.Do(_data);
+            if (CanRun())
+                wrapped.Do(_data);
         }
 
         public override void DoCmdID(int cmdID)
         {
-            wrapped.DoCmdID(cmdID);
+            if (CanRun())
+                wrapped.DoCmdID(cmdID);
         }
     }
 }

@@ -24,7 +24,7 @@ namespace DormeMex.commands
                 ChangesCategory.GridChanged, ChangesCategory.SignalsCollectionChanged, ChangesCategory.SignalInputsListChanged,
                 ChangesCategory.BreakOnSessionMTableChanged })
                 m_environment.ChangesNotifier.Subscribe(category, data => SetChanged(true));
-            foreach (var e in new[] { EventsID.WorkspaceChangedEvent, EventsID.WorkspaceChanged })
+            foreach (var e in new[] { EventsID.WorkspaceChangedEvent, EventsID.WorkspaceChanged, EventsID.MPGInputChange })
                 m_environment.EventsGenerators.GetGenerator(e).Changes += data => SetChanged(true);
             // Saved, loaded or new; the views' reload after a load is over once WorkspaceLoadedEvent comes.
             m_environment.EventsGenerators.GetGenerator(EventsID.WSP_COMMAND).Changes += data => SetChanged(false);
