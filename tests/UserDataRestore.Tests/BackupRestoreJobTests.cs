@@ -18,11 +18,12 @@ namespace UserDataRestore.Tests
     /// <summary>
     /// The data of the jobs: a registry key with two values under the product's key, a folder with
     /// two files, and the archive UserDataBackup.exe makes of them (its list also names a folder
-    /// that does not exist).
+    /// that does not exist). UserDataBackup.exe runs from UserDataRestore's own output folder.
     /// </summary>
     public sealed class BackupData : IDisposable
     {
         public static readonly string KeyPath = PPI.ProductRegistry + @"\UDBRTests";
+        public static readonly string RestoreBin = PPI.ProductPath.Replace(Path.Combine("tests", "UserDataRestore.Tests"), "005_UDBR");
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "udbr_" + Path.GetRandomFileName());
         public readonly string Folder, Archive;
         public readonly int ExitCode;
@@ -37,7 +38,7 @@ namespace UserDataRestore.Tests
             SetValues("first", 7);
             var sts = Path.Combine(Dir, "backup.sts");
             File.WriteAllLines(sts, new[] { ((uint)TypeCategory.Applicationsettings).ToString(), Folder, Path.Combine(Dir, "Missing") });
-            using (var p = Process.Start(new ProcessStartInfo(Path.Combine(PPI.ProductPath, "UserDataBackup.exe"),
+            using (var p = Process.Start(new ProcessStartInfo(Path.Combine(RestoreBin, "UserDataBackup.exe"),
                 string.Format("/path:\"{0}\" /cdtypes:\"{1}\"", Archive, sts)) { UseShellExecute = false }))
             {
                 p.WaitForExit();
@@ -212,6 +213,8 @@ namespace UserDataRestore.Tests
                 new SettingsInfoCollect { TypeData = TypeData.CreateBackupPath, Value = safetyDir }
             };
             new SettingsManager(new QuietProgress("Restore")).RestoreSettings(categories, userSettings, psi, data.Archive, log);
+            // It starts UserDataBackup.exe from the running program's folder: UserDataRestore's own, where the fixture ran it.
+            Assert.True(File.Exists(Path.Combine(BackupData.RestoreBin, "UserDataRestore.exe")));
 
             var safety = Directory.GetFiles(safetyDir).Single();
             Assert.EndsWith(".mcsettings", safety);
