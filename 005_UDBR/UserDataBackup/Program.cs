@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using IxteTo.GuidsDefinitions;
 using UDBR;
 using UDBR.Settings;
 using UserDataRestore.Properties;
@@ -45,6 +47,8 @@ namespace UserDataBackup
             }
 
             var progress = new QuietProgress(Resources.TitleBackup);
+            // Held while the backup runs, as App holds CLSID_Restore: AlviZo does not start meanwhile.
+            using (new EventWaitHandle(false, EventResetMode.ManualReset, string.Format(@"Global\{0}", GUIDS.CLSID_Backup)))
             new SettingsManager(progress, new Dictionary<MsgTypeSource, string>
                 {
                     { MsgTypeSource.MessageNotFound, Resources.MsgTypeMessageNotFound },

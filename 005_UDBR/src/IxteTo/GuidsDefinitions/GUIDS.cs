@@ -5,7 +5,7 @@ namespace IxteTo.GuidsDefinitions
     /// <summary>
     /// Класс хранит список GUIDS для объекта CDictionary
     /// </summary>
-    static class GUIDS
+    public static class GUIDS
     {
         /// <summary>
         /// Guid для объекта IdDatabaseProvider
