@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.IO.Packaging;
 using System.Linq;
+using System.Windows.Forms;
 using Microsoft.Win32;
 using UDBR;
 using UDBR.Settings;
@@ -196,6 +197,32 @@ namespace UserDataRestore.Tests
 
             RestoreUtility.RestoreAll(Path.Combine(data.Dir, "none.mcsettings"), new[] { (uint)TypeSettings.Registry }, new uint[0], log);
             Assert.Equal(TypeLogMessage.Error, LogDContract.Load(log).Logs.Single().TypeLogMessage);
+        }
+
+        [Fact]
+        public void SilentRestore_AsksTheRealQuestionBeforeReplacingAFile()
+        {
+            File.Delete(Path.Combine(data.Folder, "a.wsp"));
+            File.WriteAllText(Path.Combine(data.Folder, "b.mcd"), "changed chart");
+            IEnumerable<Control> all(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(all(x)));
+            string seen = null;
+            // Answered as the front end's tests answer their boxes: a timer clicks a button of the modal box.
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                    if (box == null)
+                        return;
+                    timer.Stop();
+                    seen = string.Join(" ", all(box).OfType<Label>().Select(l => l.Text));
+                    all(box).OfType<Button>().First(b => b.Text == "Yes").PerformClick();
+                };
+                timer.Start();
+                RestoreUtility.RestoreAll(data.Archive, new[] { (uint)TypeSettings.Folder }, new uint[0], Path.Combine(data.Dir, "replace.json"));
+            }
+            Assert.Equal(string.Format(Resources.MsgTypeQuestAlreadyFileReplace, "b.mcd"), seen);
+            Assert.Equal("chart b", data.Read("b.mcd"));
         }
 
         [Fact]

@@ -5,6 +5,7 @@ using System.IO.Packaging;
 using System.Linq;
 using UDBR;
 using UDBR.Settings;
+using UserDataRestore.Properties;
 
 namespace UserDataRestore
 {
@@ -57,6 +58,8 @@ namespace UserDataRestore
 				var category = new SettingsCategory(string.Empty, string.Empty, TypeCategory.None);
 				foreach (var info in psiOfArchive.LSettingsInfo)
 					EnumerateArchivedSettings(category, info.ChildrenInfo.Where(i => typeSettings.Contains((uint)i.TypeSettings)));
+				// The engine's message texts (a static table its constructor sets), as the restore window gives them.
+				new SettingsManager(null, GetMessagesSources());
 				// No progress is passed: this run restores by itself and starts no other copy.
 				if (category.LSettings != null)
 					foreach (var setting in category.LSettings.OrderBy(s => s.Order))
@@ -65,6 +68,34 @@ namespace UserDataRestore
 			Log.Instance.SaveReadFormat(logPath);
 			Log.Instance.IsWrite = false;
 			Log.Instance.Logs.Clear();
+		}
+
+		/// <summary>
+		/// Возвращает перечень сообщений, отображаемых пользователю при различных состояниях программы. Если словарь пуст,
+		/// то используются ресурсы библиотеки по умолчанию
+		/// </summary>
+		/// <returns>Перечень сообщений</returns>
+		public static Dictionary<MsgTypeSource, string> GetMessagesSources()
+		{
+			// A new dictionary is built on each call; an empty one would make the library fall
+			// back to its default resources.
+			return new Dictionary<MsgTypeSource, string>
+				{
+					{ MsgTypeSource.MessageNotFound, Resources.MsgTypeMessageNotFound } ,
+					{ MsgTypeSource.RunningBackup, Resources.MsgTypeRunningBackup },
+					{ MsgTypeSource.CreateBackup, Resources.MsgTypeCreateBackup },
+					{ MsgTypeSource.Restore, Resources.MsgTypeRestore },
+					{ MsgTypeSource.UpdatingAppDatabases, Resources.MsgTypeUpdatingAppDatabases },
+					{ MsgTypeSource.DataUpdaterStarted, Resources.MsgTypeDataUpdaterStarted },
+					{ MsgTypeSource.ClearingASCIIData, Resources.MsgTypeClearingASCIIData },
+					{ MsgTypeSource.QuestAlreadyFileReplace, Resources.MsgTypeQuestAlreadyFileReplace },
+					{ MsgTypeSource.ArchiveCreated, Resources.ArchiveCreated },
+					{ MsgTypeSource.ArchiveVersion, Resources.ArchiveVersion },
+					{ MsgTypeSource.CurrentProduct, Resources.CurrentProduct },
+					{ MsgTypeSource.ContinueRestoreProcedure, Properties.ResourceRestore.ContinueRestoreProcedure },
+					{ MsgTypeSource.BackupProcessError, Properties.ResourceRestore.ErrorBackupProcess },
+					{ MsgTypeSource.BackupFileNotFound, Properties.ResourceRestore.BackupFileNotFound }
+				};
 		}
 
 		/// <summary>

@@ -111,7 +111,7 @@ namespace UserDataRestore.ViewModels
             SettingsManager.ProcessTitle = TitleProgress;
             // The manager takes this object as its IProgressProcess, so dialogs, progress messages
             // and Finished calls from the restore come back through this view model.
-            SettingsManager = new SettingsManager(this, GetMessagesSources());
+            SettingsManager = new SettingsManager(this, RestoreUtility.GetMessagesSources());
 
             _isDisableAlerts = isDisableAlerts;
         }
@@ -142,34 +142,6 @@ namespace UserDataRestore.ViewModels
         #endregion
 
         #region IProgressProcess Members
-
-        /// <summary>
-        /// Возвращает перечень сообщений, отображаемых пользователю при различных состояниях программы. Если словарь пуст,
-        /// то используются ресурсы библиотеки по умолчанию
-        /// </summary>
-        /// <returns>Перечень сообщений</returns>
-        public Dictionary<MsgTypeSource, string> GetMessagesSources()
-        {
-            // A new dictionary is built on each call; an empty one would make the library fall
-            // back to its default resources.
-            return new Dictionary<MsgTypeSource, string>
-                {
-                    { MsgTypeSource.MessageNotFound, Resources.MsgTypeMessageNotFound } ,
-                    { MsgTypeSource.RunningBackup, Resources.MsgTypeRunningBackup },
-                    { MsgTypeSource.CreateBackup, Resources.MsgTypeCreateBackup },
-                    { MsgTypeSource.Restore, Resources.MsgTypeRestore },
-                    { MsgTypeSource.UpdatingAppDatabases, Resources.MsgTypeUpdatingAppDatabases },
-                    { MsgTypeSource.DataUpdaterStarted, Resources.MsgTypeDataUpdaterStarted },
-                    { MsgTypeSource.ClearingASCIIData, Resources.MsgTypeClearingASCIIData },
-                    { MsgTypeSource.QuestAlreadyFileReplace, Resources.MsgTypeQuestAlreadyFileReplace },
-                    { MsgTypeSource.ArchiveCreated, Resources.ArchiveCreated },
-                    { MsgTypeSource.ArchiveVersion, Resources.ArchiveVersion },
-                    { MsgTypeSource.CurrentProduct, Resources.CurrentProduct },
-                    { MsgTypeSource.ContinueRestoreProcedure, Properties.ResourceRestore.ContinueRestoreProcedure },
-                    { MsgTypeSource.BackupProcessError, Properties.ResourceRestore.ErrorBackupProcess },
-                    { MsgTypeSource.BackupFileNotFound, Properties.ResourceRestore.BackupFileNotFound }
-                };
-        }
 
         /// <summary>
         /// Обертка над MessageBox.Show для возможного тихого режима
