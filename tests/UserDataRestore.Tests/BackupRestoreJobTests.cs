@@ -251,5 +251,32 @@ namespace UserDataRestore.Tests
             var saved = BackupData.LoadCategories(safety, out safetyInfo).SelectMany(c => c.LSettings).SelectMany(s => s.ArhiveSettings.GetAllList());
             Assert.Contains(saved, i => i.TypeData == TypeData.RegistryKey && i.Name == "Name" && (string)i.Value == "before restore");
         }
+
+        [Fact]
+        public void DatabasePaths_FollowTheFolderTheRestoreSetsAndTheDefaultFolderCountsAsDefault()
+        {
+            var folder = Path.Combine(data.Dir, "Databases");
+            // As Settings_InstrumentDataBase writes a chosen folder.
+            SettingsManager.RestoreRegistryKey(PPI.DatabasePortfolioRegistry, "Path", RegistryValueKind.String, Path.Combine(folder, "Portfolio.gdb"));
+            SettingsManager.RestoreRegistryKey(PPI.DatabasePortfolioRegistry, "DictionaryPath", RegistryValueKind.String, Path.Combine(folder, "Dictionary.dat"));
+            SettingsManager.RestoreRegistryKey(PPI.DatabaseStorageRegistry, "Path", RegistryValueKind.String, Path.Combine(folder, "tsstorage.gdb"));
+            SettingsManager.RestoreRegistryKey(PPI.DatabaseStorageRegistry, "CachePath", RegistryValueKind.String, Path.Combine(folder, "tscache.gdb"));
+            try
+            {
+                Assert.Equal(new[] { "Portfolio.gdb", "Dictionary.dat", "tsstorage.gdb", "tscache.gdb" }.Select(f => Path.Combine(folder, f)),
+                    new[] { PPI.PortfolioGDBFilePath, PPI.DictionaryFilePath, PPI.StorageGDBFilePath, PPI.CacheGDBFilePath });
+                Assert.False((bool)new ProductSettingsInfo().LProductSettings.Single(i => i.TypeData == TypeData.DatabasePath).Value);
+            }
+            finally
+            {
+                using (var key = Registry.CurrentUser.OpenSubKey(PPI.ProductRegistry + @"\Database\Portfolio", true))
+                    foreach (var name in new[] { "Path", "DictionaryPath" }) key.DeleteValue(name);
+                using (var key = Registry.CurrentUser.OpenSubKey(PPI.ProductRegistry + @"\Database\Storage", true))
+                    foreach (var name in new[] { "Path", "CachePath" }) key.DeleteValue(name);
+            }
+            var database = new ProductSettingsInfo().LProductSettings.Single(i => i.TypeData == TypeData.DatabasePath);
+            Assert.Equal(PPI.DefaultDatabasePath, database.Name);
+            Assert.True((bool)database.Value);
+        }
     }
 }

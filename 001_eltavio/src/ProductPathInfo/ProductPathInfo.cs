@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
+using Microsoft.Win32;
 
 namespace ProductPathInfo
 {
@@ -21,12 +22,18 @@ namespace ProductPathInfo
         public static string ProductApplicationDataPath { get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), CompanyName, ProductName); } }
         public static string ProductCommonApplicationDataPath { get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), CompanyName, ProductName); } }
 
-        public static string DefaultDatabasePath { get { return Path.Combine(ProductApplicationDataPath, "Databases"); } }
-        public static string PortfolioGDBFilePath { get { return Path.Combine(DefaultDatabasePath, "Portfolio.gdb"); } }
-        public static string StorageGDBFilePath { get { return Path.Combine(DefaultDatabasePath, "tsstorage.gdb"); } }
-        public static string CacheGDBFilePath { get { return Path.Combine(DefaultDatabasePath, "Cache", "tscache.gdb"); } }
-        public static string DictionaryFilePath { get { return Path.Combine(DefaultDatabasePath, "Dictionary.dat"); } }
-        public static string UnicodeDictionaryFilePath { get { return Path.Combine(DefaultDatabasePath, "DictionaryUnicode.dat"); } }
+        /// <summary>
+        /// The default database folder, ending with the backslash its callers compare with; files are named from the
+        /// folder without it (under Mono a backslash is no separator).
+        /// </summary>
+        public static string DefaultDatabasePath { get { return DatabaseFolder + "\\"; } }
+        private static string DatabaseFolder { get { return Path.Combine(ProductApplicationDataPath, "Databases"); } }
+        /// <summary>The database files where the registry names them (the restore writes them there), else in the default folder.</summary>
+        public static string PortfolioGDBFilePath { get { return (string)Registry.GetValue(DatabasePortfolioRegistry, "Path", null) ?? Path.Combine(DatabaseFolder, "Portfolio.gdb"); } }
+        public static string StorageGDBFilePath { get { return (string)Registry.GetValue(DatabaseStorageRegistry, "Path", null) ?? Path.Combine(DatabaseFolder, "tsstorage.gdb"); } }
+        public static string CacheGDBFilePath { get { return (string)Registry.GetValue(DatabaseStorageRegistry, "CachePath", null) ?? Path.Combine(DatabaseFolder, "Cache", "tscache.gdb"); } }
+        public static string DictionaryFilePath { get { return (string)Registry.GetValue(DatabasePortfolioRegistry, "DictionaryPath", null) ?? Path.Combine(DatabaseFolder, "Dictionary.dat"); } }
+        public static string UnicodeDictionaryFilePath { get { return Path.Combine(DatabaseFolder, "DictionaryUnicode.dat"); } }
         public static string DefaultOPTDataPath { get { return Path.Combine(ProductApplicationDataPath, "OPTData"); } }
         public static string OPTDataPath { get { return DefaultOPTDataPath; } }
         public static string PaperTradingDataPath { get { return Path.Combine(ProductApplicationDataPath, "PaperTrading"); } }
