@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.IO.Packaging;
 using System.Linq;
+using System.Windows.Forms;
 using Microsoft.Win32;
 using UDBR;
 using UDBR.Settings;
@@ -18,11 +19,12 @@ namespace UserDataRestore.Tests
     /// <summary>
     /// The data of the jobs: a registry key with two values under the product's key, a folder with
     /// two files, and the archive UserDataBackup.exe makes of them (its list also names a folder
-    /// that does not exist).
+    /// that does not exist). UserDataBackup.exe runs from UserDataRestore's own output folder.
     /// </summary>
     public sealed class BackupData : IDisposable
     {
         public static readonly string KeyPath = PPI.ProductRegistry + @"\UDBRTests";
+        public static readonly string RestoreBin = PPI.ProductPath.Replace(Path.Combine("tests", "UserDataRestore.Tests"), "005_UDBR");
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "udbr_" + Path.GetRandomFileName());
         public readonly string Folder, Archive;
         public readonly int ExitCode;
@@ -37,7 +39,7 @@ namespace UserDataRestore.Tests
             SetValues("first", 7);
             var sts = Path.Combine(Dir, "backup.sts");
             File.WriteAllLines(sts, new[] { ((uint)TypeCategory.Applicationsettings).ToString(), Folder, Path.Combine(Dir, "Missing") });
-            using (var p = Process.Start(new ProcessStartInfo(Path.Combine(PPI.ProductPath, "UserDataBackup.exe"),
+            using (var p = Process.Start(new ProcessStartInfo(Path.Combine(RestoreBin, "UserDataBackup.exe"),
                 string.Format("/path:\"{0}\" /cdtypes:\"{1}\"", Archive, sts)) { UseShellExecute = false }))
             {
                 p.WaitForExit();
@@ -198,6 +200,32 @@ namespace UserDataRestore.Tests
         }
 
         [Fact]
+        public void SilentRestore_AsksTheRealQuestionBeforeReplacingAFile()
+        {
+            File.Delete(Path.Combine(data.Folder, "a.wsp"));
+            File.WriteAllText(Path.Combine(data.Folder, "b.mcd"), "changed chart");
+            IEnumerable<Control> all(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(all(x)));
+            string seen = null;
+            // Answered as the front end's tests answer their boxes: a timer clicks a button of the modal box.
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    var box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
+                    if (box == null)
+                        return;
+                    timer.Stop();
+                    seen = string.Join(" ", all(box).OfType<Label>().Select(l => l.Text));
+                    all(box).OfType<Button>().First(b => b.Text == "Yes").PerformClick();
+                };
+                timer.Start();
+                RestoreUtility.RestoreAll(data.Archive, new[] { (uint)TypeSettings.Folder }, new uint[0], Path.Combine(data.Dir, "replace.json"));
+            }
+            Assert.Equal(string.Format(Resources.MsgTypeQuestAlreadyFileReplace, "b.mcd"), seen);
+            Assert.Equal("chart b", data.Read("b.mcd"));
+        }
+
+        [Fact]
         public void SafetyBackup_StartsUserDataBackupAndChecksItsLogBeforeRestoring()
         {
             ProductSettingsInfo psi;
@@ -212,6 +240,8 @@ namespace UserDataRestore.Tests
                 new SettingsInfoCollect { TypeData = TypeData.CreateBackupPath, Value = safetyDir }
             };
             new SettingsManager(new QuietProgress("Restore")).RestoreSettings(categories, userSettings, psi, data.Archive, log);
+            // It starts UserDataBackup.exe from the running program's folder: UserDataRestore's own, where the fixture ran it.
+            Assert.True(File.Exists(Path.Combine(BackupData.RestoreBin, "UserDataRestore.exe")));
 
             var safety = Directory.GetFiles(safetyDir).Single();
             Assert.EndsWith(".mcsettings", safety);
@@ -220,6 +250,33 @@ namespace UserDataRestore.Tests
             ProductSettingsInfo safetyInfo;
             var saved = BackupData.LoadCategories(safety, out safetyInfo).SelectMany(c => c.LSettings).SelectMany(s => s.ArhiveSettings.GetAllList());
             Assert.Contains(saved, i => i.TypeData == TypeData.RegistryKey && i.Name == "Name" && (string)i.Value == "before restore");
+        }
+
+        [Fact]
+        public void DatabasePaths_FollowTheFolderTheRestoreSetsAndTheDefaultFolderCountsAsDefault()
+        {
+            var folder = Path.Combine(data.Dir, "Databases");
+            // As Settings_InstrumentDataBase writes a chosen folder.
+            SettingsManager.RestoreRegistryKey(PPI.DatabasePortfolioRegistry, "Path", RegistryValueKind.String, Path.Combine(folder, "Portfolio.gdb"));
+            SettingsManager.RestoreRegistryKey(PPI.DatabasePortfolioRegistry, "DictionaryPath", RegistryValueKind.String, Path.Combine(folder, "Dictionary.dat"));
+            SettingsManager.RestoreRegistryKey(PPI.DatabaseStorageRegistry, "Path", RegistryValueKind.String, Path.Combine(folder, "tsstorage.gdb"));
+            SettingsManager.RestoreRegistryKey(PPI.DatabaseStorageRegistry, "CachePath", RegistryValueKind.String, Path.Combine(folder, "tscache.gdb"));
+            try
+            {
+                Assert.Equal(new[] { "Portfolio.gdb", "Dictionary.dat", "tsstorage.gdb", "tscache.gdb" }.Select(f => Path.Combine(folder, f)),
+                    new[] { PPI.PortfolioGDBFilePath, PPI.DictionaryFilePath, PPI.StorageGDBFilePath, PPI.CacheGDBFilePath });
+                Assert.False((bool)new ProductSettingsInfo().LProductSettings.Single(i => i.TypeData == TypeData.DatabasePath).Value);
+            }
+            finally
+            {
+                using (var key = Registry.CurrentUser.OpenSubKey(PPI.ProductRegistry + @"\Database\Portfolio", true))
+                    foreach (var name in new[] { "Path", "DictionaryPath" }) key.DeleteValue(name);
+                using (var key = Registry.CurrentUser.OpenSubKey(PPI.ProductRegistry + @"\Database\Storage", true))
+                    foreach (var name in new[] { "Path", "CachePath" }) key.DeleteValue(name);
+            }
+            var database = new ProductSettingsInfo().LProductSettings.Single(i => i.TypeData == TypeData.DatabasePath);
+            Assert.Equal(PPI.DefaultDatabasePath, database.Name);
+            Assert.True((bool)database.Value);
         }
     }
 }
