@@ -422,7 +422,10 @@ public partial class TextWriterTraceListenerExt : TextWriterTraceListener
 
 				m_fileName = m_fileName + m_BackupIndex.ToString() + ".txt";
 
+				TextWriter previous = Writer;
 				Writer = new StreamWriter(m_fileName, true, System.Text.Encoding.UTF8);
+				previous.Flush();
+				previous.Close();
 			}
 		}
 		catch (Exception e)
