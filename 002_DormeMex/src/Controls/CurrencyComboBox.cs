@@ -85,7 +85,8 @@ namespace DormeMex.Controls
     {
       if (disposing)
       {
-        m_data.Currency.Changed -= this.Currency_Changed;
+        if (m_data != null)
+          m_data.Currency.Changed -= this.Currency_Changed;
         this.SelectedIndexChanged -= CurrencyComboBox_SelectedIndexChanged;
       }
       base.Dispose(disposing);
