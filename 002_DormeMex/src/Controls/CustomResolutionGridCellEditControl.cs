@@ -188,7 +188,10 @@ namespace DormeMex.Controls
            MouseHook.MouseAction -= MouseHook_MouseAction;
            MouseHook.stop();
             
-           _customResolutionControl.Content = null;
+           if (_customResolutionControl != null)
+           {
+               _customResolutionControl.Content = null;
+           }
            if (_wfHost != null)
            {
                _wfHost.Dispose();
