@@ -26,7 +26,7 @@ namespace Galdenia.Simples.WPF {
 
     /// <summary>
     /// Watermarks become children of the render canvas. Children.Add throws if an element already
-    /// has a parent, including a canvas from an earlier flush.
+    /// has a parent, so each flush detaches them from its canvas after rendering.
     /// </summary>
     List<UIElement> _additionalElements = new List<UIElement>();
     
@@ -71,6 +71,7 @@ namespace Galdenia.Simples.WPF {
       //Render to bitmap and add to ar
       RenderTargetBitmap wb = new RenderTargetBitmap((int)Width, (int)Height, (double)Resolution, (double)Resolution, PixelFormats.Pbgra32);
       wb.Render(parent);
+      parent.Children.Clear();
       
       return wb; 
     }
