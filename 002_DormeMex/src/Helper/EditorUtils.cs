@@ -199,7 +199,7 @@ namespace DormeMex.Helper
                 {
                     item = new T();
                 }
-                string[][] sItems = Clipboard.GetText().Split('\n').Select(s => s.Split('\t')).ToArray();
+                string[][] sItems = Clipboard.GetText().Replace("\r\n", "\n").TrimEnd('\n').Split('\n').Select(s => s.Split('\t')).ToArray();
                 flag = sItems.All(arr => arr.Length == sItems[0].Length) && ((sItems[0].Length + num) <= item.CountColumns);
             }
             return flag;
@@ -213,7 +213,7 @@ namespace DormeMex.Helper
         {
             if (Clipboard.ContainsText() && dGrid.SelectedCells.Any())
             {
-                string[][] sItems = Clipboard.GetText().Split('\n').Select(s => s.Split('\t')).ToArray();
+                string[][] sItems = Clipboard.GetText().Replace("\r\n", "\n").TrimEnd('\n').Split('\n').Select(s => s.Split('\t')).ToArray();
                 if (sItems.All(arr => arr.Length == sItems[0].Length))
                 {
                     int index0 = dGrid.SelectedCells.Min(c => c.Column.DisplayIndex);
