@@ -1252,6 +1252,7 @@ namespace DormeMex
 
 			if( !CanClose() )
 			{
+				SystemEvents.PowerModeChanged += SystemEvents_PowerModeChanged;
 				e.Cancel = true;
 				return;
 			}
@@ -1259,6 +1260,7 @@ namespace DormeMex
 			if( !SaveOnClose( closeCmdID ) )
 			{
 				isRestartWithDefault = false;
+				SystemEvents.PowerModeChanged += SystemEvents_PowerModeChanged;
 				e.Cancel = true;
 				return;
 			}
