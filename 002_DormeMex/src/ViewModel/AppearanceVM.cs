@@ -469,7 +469,7 @@ namespace DormeMex.ViewModel
             rData.Parent = null;
 
             if (rData.Children != null)
-                foreach (var cr in rData.Children)
+                foreach (var cr in rData.Children.ToArray())
                     rData.RemoveChild(cr);
 
             return true;
