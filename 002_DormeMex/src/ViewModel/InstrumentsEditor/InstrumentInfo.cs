@@ -184,7 +184,7 @@ namespace DormeMex.ViewModel.InstrumentsEditor
                 {
                     error = _errorEmpty;
                 }
-                else if (Editor.GetStrategies(_strategyName, StringComparison.InvariantCultureIgnoreCase, StringUtils.EStringContainsType.Contains)
+                else if ((Editor?.GetStrategies(_strategyName, StringComparison.InvariantCultureIgnoreCase, StringUtils.EStringContainsType.Contains) ?? new string[0])
                     .Take(2).ToArray().Length != 1)
                 {
                     error = "Стратегия не найдена";
