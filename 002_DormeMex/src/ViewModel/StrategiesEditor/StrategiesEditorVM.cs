@@ -67,8 +67,9 @@ namespace DormeMex.ViewModel.StrategiesEditor
 
         public StrategiesEditorVM(PortfolioEditorVM pEditor)
         {
-            // This needs at least one portfolio strategy, or the index throws.
-            _brokers = pEditor.UIEnviroment.PortfolioManager.Strategies[0].Properties.Brokers;
+            // With no portfolio strategy the default broker list is kept.
+            if (pEditor.UIEnviroment.PortfolioManager.Strategies.Count > 0)
+                _brokers = pEditor.UIEnviroment.PortfolioManager.Strategies[0].Properties.Brokers;
 
             Strategies = new ObservableCollection<StrategyInfo>();
             for (int i = 0; i < pEditor.UIEnviroment.PortfolioManager.Strategies.Count; i++)
