@@ -115,9 +115,9 @@ namespace DormeMex
 
             try
             {
-                // OpenWrite does not truncate; a shorter payload leaves trailing bytes of the old
-                // file in place.
-                using (FileStream file_stream = File.OpenWrite(path))
+                // FileMode.Create truncates an existing file, so no trailing bytes of the old
+                // file remain.
+                using (FileStream file_stream = new FileStream(path, FileMode.Create, FileAccess.Write))
                 { 
                     IFormatter formatter = new BinaryFormatter();
 

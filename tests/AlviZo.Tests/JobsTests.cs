@@ -238,6 +238,16 @@ namespace AlviZo.Tests
                     Assert.Equal(new DateTime(2021, 3, 4), Find<DateTimePicker>(range, "dateTimePickerDateTo").Value.Date);
                     Assert.Equal("250000", capital.Text);
                     Assert.EndsWith(" - " + Path.GetFileNameWithoutExtension(path), form.Text);
+
+                    // Saved over the longer file, a shorter portfolio leaves none of the old bytes behind.
+                    pm.Strategies[1].Name = "B";
+                    Run(form, UICommandID.SavePortfolio);
+                    var over = File.ReadAllBytes(path);
+                    File.Delete(path);
+                    pm.Strategies[1].Name = "C";
+                    pm.Strategies[1].Name = "B";
+                    Run(form, UICommandID.SavePortfolio);
+                    Assert.Equal(File.ReadAllBytes(path), over);
                 }
             }
             finally
