@@ -464,6 +464,10 @@ namespace AlviZo.Tests
                 Assert.Equal(new[] { "Trend", "Breakout", "Momentum" }, Names(pm));
                 Assert.Equal(new[] { "AAPL" }, Column(pm.Strategies[2].Grid, 0));
                 Assert.Equal(new[] { "MSFT", "AAPL" }, Column(grid, 0));
+                // A stray tab at a row's end is one cell more than the header has; the row still goes in.
+                Clipboard.SetText(lines[0] + "\r\n" + lines[1].Replace("Trend", "Swing") + "\t");
+                Assert.Null(Answer("OK", () => Run(form, UICommandID.PasteAllCSV)));
+                Assert.Equal(new[] { "MSFT" }, Column(pm.Strategies[3].Grid, 0));
 
                 // Signals with their inputs.
                 tree.SelectedNode = trend.Children[1].Children[0];

@@ -506,7 +506,7 @@ namespace DormeMex.commands
                                             InstrumentHelper instrument = new InstrumentHelper();
                                             List<string> colAdded = new List<string>();
                                             int indexInfo = -1;
-                                            for (int index_col = 0; index_col < col_info.Length; index_col++)
+                                            for (int index_col = 0; index_col < col_names.Length; index_col++)
                                             {
                                                 // Columns with a blank header and the strategy
                                                 // column are skipped and do not count toward the
@@ -551,7 +551,7 @@ namespace DormeMex.commands
                                         else if (isSignal)
                                         {
                                             SignalHelper signal = new SignalHelper();
-                                            for (int index_col = 0; index_col < col_info.Length; index_col++)
+                                            for (int index_col = 0; index_col < col_info.Length && index_col < col_names.Length; index_col++)
                                             {
                                                 if (index_col != index_Strategy && !string.IsNullOrWhiteSpace(col_names_true[index_col]))
                                                 {
