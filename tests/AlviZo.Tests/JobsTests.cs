@@ -367,6 +367,17 @@ namespace AlviZo.Tests
                 // Escape leaves a mistyped cell as it was.
                 Type(grid, 4, 0, "APPL", Keys.Escape);
                 Assert.Equal(new[] { "MSFT", "AAPL" }, Column(trend, 0));
+                // Asked about an instrument not in the list, No leaves the cell empty.
+                DormeMex.Model.GlobalSettings.Instance.SymbolAdditionType = DormeMex.EnumsType.ESymbolAdditionType.Query;
+                try
+                {
+                    Assert.Contains(DormeMex.Properties.Resources.AdditionMissingInstrumentQuestion, Answer("No", () => Type(grid, 4, 1, "IBM")));
+                }
+                finally
+                {
+                    DormeMex.Model.GlobalSettings.Instance.SymbolAdditionType = DormeMex.EnumsType.ESymbolAdditionType.Add;
+                }
+                Assert.Equal("", trend.Symbols[1, 1].Name ?? "");
 
                 // Ctrl+C on a signal in the tree, Ctrl+V on another strategy's signals.
                 var tree = form.TreeWindow.Tree;

@@ -121,9 +121,9 @@ namespace DormeMex.commands {
               OwnerHwnd = context.Environment.MainHwnd.ToInt64()
             }
             );
-          // Cancel and NoAlways skip adding. NoAlways and YesAlways also store the choice, so
+          // Cancel, No and NoAlways skip adding. NoAlways and YesAlways also store the choice, so
           // later edits follow it without asking.
-          if (r == CustomMessageBoxResult.Cancel || r == CustomMessageBoxResult.NoAlways) {
+          if (r == CustomMessageBoxResult.Cancel || r == CustomMessageBoxResult.No || r == CustomMessageBoxResult.NoAlways) {
             if (r == CustomMessageBoxResult.NoAlways) {
               GlobalSettings.Instance.SymbolAdditionType = ESymbolAdditionType.NotAdd;
             }
