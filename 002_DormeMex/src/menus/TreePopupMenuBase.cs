@@ -97,11 +97,12 @@ namespace DormeMex.menus
                 onDeleteCommand.Do();
         }
         /// <summary>
-        /// Runs the first item marked as default; the parameters are not used, and the node comes
-        /// from the one stored at Show.
+        /// Runs the first item marked as default; the given node is stored so the command acts on
+        /// it.
         /// </summary>
         public void ExecuteDefaultCmd(TreeViewDragDrop tree, TreeNodeAdv node)
         {
+            this.node = node;
             foreach (var item in items)
             {
                 if (item.IsDefault)
