@@ -540,10 +540,10 @@ namespace DormeMex.views
                             strategiesViews[strategyStartId].Draw(refreshRange);
                     }
                 }
-                else
+                else if (_owned.StrategyId < strategiesViews.Count)
                     strategiesViews[_owned.StrategyId].Draw(_owned.First.Range);
-                // This indexes the last strategy view, so it assumes at least one strategy exists.
-                int lastRowNum = strategiesViews[strategiesViews.Count - 1].ViewRange.Second;
+                // With no strategies, only the fixed header rows are kept.
+                int lastRowNum = strategiesViews.Count > 0 ? strategiesViews[strategiesViews.Count - 1].ViewRange.Second : grid.FixedRows - 1;
                 if(lastRowNum < grid.RowsCount - 1)
                     grid.Rows.RemoveRange(lastRowNum + 1, grid.RowsCount - lastRowNum - 1);
             }
