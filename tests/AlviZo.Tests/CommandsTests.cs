@@ -315,6 +315,8 @@ namespace AlviZo.Tests
                 form.PortfolioManager.Strategies[0].Grid.Symbols[1, 0] = new Instrument("BBB");
 
                 Run(commands, UICommandID.BackTest);
+                // The View menu offers the report too.
+                Assert.True(JobsTests.MenuItem(form, "viewPerformanceReportToolStripMenuItem1").Enabled);
                 Run(commands, UICommandID.ShowPerformanceReport);
                 Run(commands, UICommandID.Optimize);
                 Run(commands, UICommandID.ShowClassicOptimizationReport);

@@ -107,14 +107,21 @@ namespace DormeMex.views
         }
 
         /// <summary>
-        /// Only the parameterless Do is overridden, and the click path calls Do(int), so this check
-        /// applies only where Do() is called.
+        /// Both Do overloads are overridden, so the enabled check applies on the click path too.
         /// </summary>
         protected override void Do()
         {
             if( command.GetIsEnabled(  true ) )
             {
                 command.Do();
+            }
+        }
+
+        protected override void Do(int cmdID)
+        {
+            if( command.GetIsEnabled(  true ) )
+            {
+                base.Do(cmdID);
             }
         }
     }
