@@ -81,7 +81,7 @@ namespace DormeMex.views
 			var viewIndex = prevViewIndex + 1;
 			if (IsStrategyDataRowEmpty(strategyData.Grid, rowNum))
 			{
-				symbolsListNode = model.Nodes[_range.ID].Nodes[0];
+				symbolsListNode = model.Nodes[mapper.StrategyNodeIdByStrategyId(_range.ID)].Nodes[0];
 				// A row that became empty drops only the node at the next slot, and only when that
 				// node's Tag is this row number.
 				if (viewIndex < symbolsListNode.Nodes.Count	&&
