@@ -1277,7 +1277,7 @@ internal partial class Module1
 	{
 		// gmq holds a GCHandle in IntPtr form. A value of zero means no object has been stored,
 		// and null is returned.
-		if (Module1.gmq != null)
+		if (Module1.gmq != 0L)
 		{
 			IntPtr value = new IntPtr(Module1.gmq);
 			return (ValueType)GCHandle.FromIntPtr(value);
