@@ -128,7 +128,7 @@ namespace UDBR
                     dSecurity.AddAccessRule(new FileSystemAccessRule(identity.Name,
                                                                      systemRights,
                                                                      InheritanceFlags.None,
-                                                                     PropagationFlags.InheritOnly,
+                                                                     PropagationFlags.None,
                                                                      AccessControlType.Allow));
                     dInfo.SetAccessControl(dSecurity);
                     state = true;
@@ -377,7 +377,7 @@ namespace UDBR
                 {
                     if (path.StartsWith(specialPath.Key))
                     {
-                        path = string.Format("{0}{1}", specialPath.Value, (path.Replace(specialPath.Key, "")));
+                        path = string.Format("{0}{1}", specialPath.Value, (path.Substring(specialPath.Key.Length)));
                         break;
                     }
                 }
