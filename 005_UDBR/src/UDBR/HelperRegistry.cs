@@ -346,7 +346,7 @@ namespace UDBR
                             // Each element must convert to a byte in the range 0 to 255, or the
                             // write fails and error is set.
                             key.SetValue(name,
-                                         (Object)((value as Object[]).Select(x => Convert.ToByte(x)).ToArray()),
+                                         (Object)(value as Byte[] ?? (value as Object[]).Select(x => Convert.ToByte(x)).ToArray()),
                                          RegistryValueKind.Binary);
                             break;
 
