@@ -157,6 +157,16 @@ namespace UserDataRestore.Tests
             parent.IsSelected = true;
             Assert.False(brokers.IsSelected);
             Assert.Null(parent.IsSelected);
+
+            // A child left partial, with no sibling ticked, leaves the parent partial and keeps its own choice.
+            feeds.IsTabParent = true;
+            var first = new SettingsCategory("Feed 1", "", TypeCategory.DataFeedSettings, true, false, null, feeds);
+            var second = new SettingsCategory("Feed 2", "", TypeCategory.DataFeedSettings, true, false, null, feeds);
+            feeds.IsSelected = true;
+            second.IsSelected = false;
+            Assert.Null(feeds.IsSelected);
+            Assert.Null(parent.IsSelected);
+            Assert.True(first.IsSelected);
         }
 
         [Fact]

@@ -243,9 +243,9 @@ namespace UDBR.Settings
 
             if (lCategories != null)
             {
-                // SingleOrDefault throws if the saved list holds two entries with the same name
-                // and type.
-                var lc = lCategories.SingleOrDefault(s => s.Compare(this));
+                // If the saved list holds two entries with the same name and type, the first one
+                // is used.
+                var lc = lCategories.FirstOrDefault(s => s.Compare(this));
                 if (lc != null)
                 {
                     IsSelected = lc.IsSelected;
@@ -369,9 +369,9 @@ namespace UDBR.Settings
                         !_isJobSelected)
                     {
                         var childs = Children.ToList();
-                        if (childs.Where(s => s.IsSelected != null && s.IsSelected.Value).Count() > 0)
+                        if (childs.Where(s => s.IsSelected == null || s.IsSelected.Value).Count() > 0)
                         {
-                            // Some but not all children ticked gives partial (null). Returning
+                            // Some children ticked or partial, but not all ticked, gives partial (null). Returning
                             // here matters because null does not cascade back down.
                             if (childs.Count != childs.Where(s => s.IsSelected != null && s.IsSelected.Value).Count())
                             {
@@ -380,7 +380,7 @@ namespace UDBR.Settings
                             }
                         }
 
-                        // All ticked gives true, none ticked gives false; a false assignment here
+                        // All ticked gives true, none ticked or partial gives false; a false assignment here
                         // cascades false to every child. An empty child list yields true.
                         IsSelected = childs.Count == childs.Where(s => s.IsSelected != null && s.IsSelected.Value).Count();
                     }
