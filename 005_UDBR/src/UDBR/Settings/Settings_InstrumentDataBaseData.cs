@@ -134,6 +134,7 @@ namespace UDBR.Settings
                 }
                 catch (Exception ex)
                 {
+                    Log.Instance.Write (string.Format ("({0}) '{1}'", TypeSettings, ex.Message), TypeLogMessage.Error, TypeOrderLogMessage.Last);
                     Trace.TraceError ("({0}) {1}", TypeSettings, ex.Message);
                     isS = false;
                 }
