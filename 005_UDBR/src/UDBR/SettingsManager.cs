@@ -1529,7 +1529,7 @@ namespace UDBR
                 // its end. Part order therefore decides the result when one stored path is
                 // contained in another. The second test also matches when fileName lost the
                 // leading backslash that the part path keeps.
-                if (fileName.Contains(prtFile) || fileName.Contains(prtFile.Replace(@"\", "")))
+                if (fileName.Contains(prtFile) || fileName.Contains(prtFile.TrimStart('\\')))
                 {
                     return prt;
                 }
