@@ -75,15 +75,16 @@ namespace UDBR.Views
 
         /// <summary>
         /// The old context is unsubscribed only when it is a Notify with handlers attached; the new
-        /// context must implement INotifyPropertyChanged, or the cast yields null and subscribing
-        /// throws.
+        /// context is subscribed only when it implements INotifyPropertyChanged.
         /// </summary>
         void ProgressWindow_DataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             if (e.OldValue != null && (e.OldValue as Notify).isPropertyChanged)
                 (e.OldValue as Notify).PropertyChanged -= new PropertyChangedEventHandler(ProgressWindow_PropertyChanged);
 
-            (e.NewValue as INotifyPropertyChanged).PropertyChanged += new PropertyChangedEventHandler(ProgressWindow_PropertyChanged);
+            INotifyPropertyChanged newContext = e.NewValue as INotifyPropertyChanged;
+            if (newContext != null)
+                newContext.PropertyChanged += new PropertyChangedEventHandler(ProgressWindow_PropertyChanged);
         }
 
         /// <summary>
