@@ -168,6 +168,10 @@ namespace UserDataRestore
                 {
                     Trace.TraceError(string.Format("User Restore Run: {0}", error));
                 }
+                else
+                {
+                    Exit -= App_Exit;
+                }
                 Shutdown();
                 return;
             }
