@@ -784,6 +784,16 @@ namespace UserDataRestore.ViewModels
 
 				// Setting FileName to empty runs this method again; File.Exists fails for the
 				// empty name, so it returns at once without another message.
+				_psiOfArchive = null;
+				if (AppSettings != null)
+				{
+					AppSettings.Clear();
+				}
+				if (FolderItems != null)
+				{
+					FolderItems.Clear();
+				}
+				OnPropertyChanged(() => ShowFolderSelector);
 				FileName = string.Empty;
 				SelectBackupFilePathCommand.Execute(System.Windows.Application.Current.MainWindow);
 			}
