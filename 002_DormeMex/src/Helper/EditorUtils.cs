@@ -48,27 +48,27 @@ namespace DormeMex.Helper
             {
                 // Starts at the row of the first selected cell so the first value gets no leading
                 // newline.
-                int num = dGrid.Items.IndexOf(dGrid.SelectedCells[0].Item);
+                int row = dGrid.Items.IndexOf(dGrid.SelectedCells[0].Item);
                 // Set after the first value of the first row; later rows are separated by
                 // newlines, not tabs, because the row-change branch runs first.
-                bool b = false;
+                bool rowStarted = false;
                 foreach (DataGridCellInfo cell in dGrid.SelectedCells)
                 {
                     if (cell.Item is IGridItemAdapter)
                     {
-                        int num2 = dGrid.Items.IndexOf(cell.Item);
-                        if (num != num2)
+                        int cellRow = dGrid.Items.IndexOf(cell.Item);
+                        if (row != cellRow)
                         {
-                            num = num2;
+                            row = cellRow;
                             sb.Append("\n");
                         }
-                        else if (b)
+                        else if (rowStarted)
                         {
                             sb.Append("\t");
                         }
                         else
                         {
-                            b = true;
+                            rowStarted = true;
                         }
                         // Values are read by DisplayIndex, so a reordered column copies the value
                         // at its new position.
@@ -89,23 +89,23 @@ namespace DormeMex.Helper
             IGridItemAdapter[] gridItems = dGrid.Items.OfType<IGridItemAdapter>().ToArray();
             if (gridItems.Any())
             {
-                bool flag;
+                bool valueWritten;
                 foreach (IGridItemAdapter gridItem in gridItems)
                 {
                     if (sb.Length > 0)
                     {
                         sb.Append("\n");
                     }
-                    flag = false;
+                    valueWritten = false;
                     foreach (DataGridColumn column in dGrid.Columns)
                     {
-                        if (flag)
+                        if (valueWritten)
                         {
                             sb.Append("\t");
                         }
                         else
                         {
-                            flag = true;
+                            valueWritten = true;
                         }
                         sb.Append(gridItem.GetStringValue(column.DisplayIndex));
                     }
@@ -143,18 +143,18 @@ namespace DormeMex.Helper
                 {
                     for (int i = 0; i < sItems.Length; i++)
                     {
-                        T strategyInfo = collection.Count <= i ? null : collection[i];
-                        if (strategyInfo == null)
+                        T rowItem = collection.Count <= i ? null : collection[i];
+                        if (rowItem == null)
                         {
-                            strategyInfo = new T();
-                            collection.Add(strategyInfo);
+                            rowItem = new T();
+                            collection.Add(rowItem);
                         }
-                        int countColumns = strategyInfo.CountColumns;
+                        int countColumns = rowItem.CountColumns;
                         for (int j = 0; j < countColumns; j++)
                         {
                             if (j < sItems[i].Length)
                             {
-                                strategyInfo.SetValue(j, sItems[i][j]);
+                                rowItem.SetValue(j, sItems[i][j]);
                             }
                             else
                             {
@@ -163,7 +163,7 @@ namespace DormeMex.Helper
                                 // grid.
                                 if (j < dGrid.Columns.Count)
                                 {
-                                    strategyInfo.SetValue(j, "");
+                                    rowItem.SetValue(j, "");
                                 }
                                 else
                                 {
@@ -189,20 +189,20 @@ namespace DormeMex.Helper
         public static bool CanPaste<T>(this DataGrid dGrid)
             where T : class, IGridItemAdapter, new()
         {
-            bool flag = Clipboard.ContainsText() && dGrid.SelectedCells.Any();
-            if (flag)
+            bool canPaste = Clipboard.ContainsText() && dGrid.SelectedCells.Any();
+            if (canPaste)
             {
                 // The leftmost selected column is where pasted fields begin.
-                int num = dGrid.SelectedCells.Min(c => c.Column.DisplayIndex);
+                int firstColumn = dGrid.SelectedCells.Min(c => c.Column.DisplayIndex);
                 T item = dGrid.Items.OfType<T>().FirstOrDefault();
                 if (item == null)
                 {
                     item = new T();
                 }
                 string[][] sItems = Clipboard.GetText().Replace("\r\n", "\n").TrimEnd('\n').Split('\n').Select(s => s.Split('\t')).ToArray();
-                flag = sItems.All(arr => arr.Length == sItems[0].Length) && ((sItems[0].Length + num) <= item.CountColumns);
+                canPaste = sItems.All(arr => arr.Length == sItems[0].Length) && ((sItems[0].Length + firstColumn) <= item.CountColumns);
             }
-            return flag;
+            return canPaste;
         }
         /// <summary>
         /// Pastes clipboard text starting at the leftmost selected column; the same width rule as
@@ -216,13 +216,13 @@ namespace DormeMex.Helper
                 string[][] sItems = Clipboard.GetText().Replace("\r\n", "\n").TrimEnd('\n').Split('\n').Select(s => s.Split('\t')).ToArray();
                 if (sItems.All(arr => arr.Length == sItems[0].Length))
                 {
-                    int index0 = dGrid.SelectedCells.Min(c => c.Column.DisplayIndex);
-                    T possibleInstrumentInfo = dGrid.Items.OfType<T>().FirstOrDefault();
-                    if (possibleInstrumentInfo == null)
+                    int firstColumn = dGrid.SelectedCells.Min(c => c.Column.DisplayIndex);
+                    T firstItem = dGrid.Items.OfType<T>().FirstOrDefault();
+                    if (firstItem == null)
                     {
-                        possibleInstrumentInfo = new T();
+                        firstItem = new T();
                     }
-                    if (sItems[0].Length + index0 <= possibleInstrumentInfo.CountColumns)
+                    if (sItems[0].Length + firstColumn <= firstItem.CountColumns)
                     {
 
                         // One line of text goes into every selected row; several lines go into
@@ -235,41 +235,41 @@ namespace DormeMex.Helper
                             // selected column of each selected row.
                             if (sItems[0].Length == 1)
                             {
-                                int num4 = dGrid.SelectedCells.Max(c => c.Column.DisplayIndex);
-                                foreach (object obj2 in items)
+                                int lastColumn = dGrid.SelectedCells.Max(c => c.Column.DisplayIndex);
+                                foreach (object selectedItem in items)
                                 {
                                     // A selected row that is not a T gets a new item appended in
                                     // its place.
-                                    T instrumentInfo = obj2 as T;
+                                    T rowItem = selectedItem as T;
 
-                                    if (instrumentInfo == null)
+                                    if (rowItem == null)
                                     {
-                                        instrumentInfo = new T();
-                                        collection.Add(instrumentInfo);
+                                        rowItem = new T();
+                                        collection.Add(rowItem);
                                     }
-                                    for (int h = index0; h <= num4; h++)
+                                    for (int column = firstColumn; column <= lastColumn; column++)
                                     {
-                                        instrumentInfo.SetValue(h, sItems[0][0]);
+                                        rowItem.SetValue(column, sItems[0][0]);
                                     }
-                                    instrumentInfo.OnHandleChanged();
+                                    rowItem.OnHandleChanged();
                                 }
                             }
                             else
                             {
-                                foreach (object obj2 in items)
+                                foreach (object selectedItem in items)
                                 {
-                                    T instrumentInfo = obj2 as T;
+                                    T rowItem = selectedItem as T;
 
-                                    if (instrumentInfo == null)
+                                    if (rowItem == null)
                                     {
-                                        instrumentInfo = new T();
-                                        collection.Add(instrumentInfo);
+                                        rowItem = new T();
+                                        collection.Add(rowItem);
                                     }
-                                    for (int h = 0; h < sItems[0].Length; h++)
+                                    for (int column = 0; column < sItems[0].Length; column++)
                                     {
-                                        instrumentInfo.SetValue(index0 + h, sItems[0][h]);
+                                        rowItem.SetValue(firstColumn + column, sItems[0][column]);
                                     }
-                                    instrumentInfo.OnHandleChanged();
+                                    rowItem.OnHandleChanged();
                                 }
                             }
                         }
@@ -281,18 +281,18 @@ namespace DormeMex.Helper
                             int index = dGrid.Items.IndexOf(dGrid.SelectedCells[0].Item);
                             for (int i = 0; i < sItems.Length; i++)
                             {
-                                T instrumentInfo = collection.Count <= index ? null : collection[index];
+                                T rowItem = collection.Count <= index ? null : collection[index];
                                 index++;
-                                if (instrumentInfo == null)
+                                if (rowItem == null)
                                 {
-                                    instrumentInfo = new T();
-                                    collection.Add(instrumentInfo);
+                                    rowItem = new T();
+                                    collection.Add(rowItem);
                                 }
                                 for (int j = 0; j < sItems[i].Length; j++)
                                 {
-                                    instrumentInfo.SetValue(index0 + j, sItems[i][j]);
+                                    rowItem.SetValue(firstColumn + j, sItems[i][j]);
                                 }
-                                instrumentInfo.OnHandleChanged();
+                                rowItem.OnHandleChanged();
 
                             }
 
@@ -308,12 +308,12 @@ namespace DormeMex.Helper
             if (dGrid.SelectedCells.Any(c => c.Item is IGridItemAdapter))
             {
                 T[] itemInfos = dGrid.SelectedCells.Select(s => s.Item).Distinct().OfType<T>().ToArray();
-                foreach (T instrumentInfo in itemInfos)
+                foreach (T rowItem in itemInfos)
                 {
                     // Items already missing from the collection are skipped.
-                    if (collection.Contains(instrumentInfo))
+                    if (collection.Contains(rowItem))
                     {
-                        collection.Remove(instrumentInfo);
+                        collection.Remove(rowItem);
                     }
                 }
             }
@@ -358,11 +358,11 @@ namespace DormeMex.Helper
 
                 foreach(int iRow in rows)
                 {
-                    T strategyInfo = dGrid.Items.Count <= iRow ? null : dGrid.Items[iRow] as T;
-                    if (strategyInfo == null)
+                    T rowItem = dGrid.Items.Count <= iRow ? null : dGrid.Items[iRow] as T;
+                    if (rowItem == null)
                     {
-                        strategyInfo = new T();
-                        collection.Add(strategyInfo);
+                        rowItem = new T();
+                        collection.Add(rowItem);
                     }
 
                     foreach(int iCol in cols)
@@ -370,9 +370,9 @@ namespace DormeMex.Helper
                         // With several rows the source row is also a target and is rewritten with
                         // its own values.
                         string strValue = ((IGridItemAdapter)dGrid.Items[rowIndexStart]).GetStringValue(iCol);
-                        strategyInfo.SetValue(iCol, strValue);
+                        rowItem.SetValue(iCol, strValue);
                     }
-                    strategyInfo.OnHandleChanged();
+                    rowItem.OnHandleChanged();
                 }
             }
 
