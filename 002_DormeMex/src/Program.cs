@@ -8,6 +8,7 @@ using Thr = System.Threading.Thread;
 using garmera = BugSlayerClientNET.BSClientNET;
 using tap = eltavio;
 using PortfolioCommon;
+using IxteTo.GuidsDefinitions;
 using System.Drawing;
 
 namespace DormeMex
@@ -23,13 +24,13 @@ namespace DormeMex
             bool createdNewRest = true;
             // The event is named globally; createdNew is false when another process already holds
             // it open, which blocks startup.
-            EventWaitHandle guiGlobalEvent = new EventWaitHandle(false, EventResetMode.ManualReset, string.Format(@"Global\{0}", "{7b3d0de6-51b4-4772-9161-e9b4a81eaf7a}"), out createdNew);
+            EventWaitHandle guiGlobalEvent = new EventWaitHandle(false, EventResetMode.ManualReset, string.Format(@"Global\{0}", GUIDS.CLSID_Backup), out createdNew);
             // The handle is closed at once, so only events held by other processes outlast this
             // check.
             guiGlobalEvent.Set();
             guiGlobalEvent.Dispose();
 
-            EventWaitHandle restGlobalEvent = new EventWaitHandle(false, EventResetMode.ManualReset, string.Format(@"Global\{0}", "{916e6cd9-c0f6-4410-8900-99f710980265}"), out createdNewRest);
+            EventWaitHandle restGlobalEvent = new EventWaitHandle(false, EventResetMode.ManualReset, string.Format(@"Global\{0}", GUIDS.CLSID_Restore), out createdNewRest);
             restGlobalEvent.Set();
             restGlobalEvent.Dispose();
 

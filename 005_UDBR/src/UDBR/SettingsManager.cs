@@ -8,6 +8,7 @@ namespace UDBR
     using System.Linq;
     using System.Text;
     using System.Threading;
+    using IxteTo.GuidsDefinitions;
     using Microsoft.Win32;
     using MessageCenterNet.Enum;
     using MessageCenterNet.Model;
@@ -1283,7 +1284,7 @@ namespace UDBR
                     // A manual-reset event is created under a fixed name ending in "RunApp", only
                     // after a clean and complete restore. It is never set or disposed here.
                     var eventWait = new EventWaitHandle(false, EventResetMode.ManualReset,
-                                             String.Format("{0}{1}", @"{916e6cd9-c0f6-4410-8900-99f710980265}", TypeData.RunApp));
+                                             String.Format("{0}{1}", GUIDS.CLSID_Restore, TypeData.RunApp));
                 }
             }
             ProgressProcess.Finished(resActionToResult, isDo, new Dictionary<TypeData, object> { { TypeData.File, arhiveName }, { TypeData.Info, logFile } });

@@ -9,6 +9,7 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Input;
 using BugSlayerClientNET;
+using IxteTo.GuidsDefinitions;
 using ProductPathInfo;
 using SimplesNET;
 using UDBR;
@@ -99,7 +100,7 @@ namespace UserDataRestore
                 // wait_not_Exists is true only when this call created it, and an exception is
                 // treated as if another copy already owned it.
                 waitRestore = new EventWaitHandle(false, EventResetMode.ManualReset,
-              string.Format("Global\\{0}", "{916e6cd9-c0f6-4410-8900-99f710980265}"), out wait_not_Exists
+              string.Format("Global\\{0}", GUIDS.CLSID_Restore), out wait_not_Exists
             , EwhSecurity);
 		        
 		    }
@@ -405,7 +406,7 @@ namespace UserDataRestore
             // waitMessageCanter is false when the RunApp event already exists, and only then is
             // the main platform started.
             EventWaitHandle WaitHandleID = new EventWaitHandle(false, EventResetMode.ManualReset
-                                                , string.Format("{0}{1}", "{916e6cd9-c0f6-4410-8900-99f710980265}", UDBR.TypeData.RunApp.ToString()), out waitMessageCanter);
+                                                , string.Format("{0}{1}", GUIDS.CLSID_Restore, UDBR.TypeData.RunApp.ToString()), out waitMessageCanter);
 
 			if (!waitMessageCanter)
 			{
