@@ -633,7 +633,7 @@ namespace DormeMex
 		{
 			try
 			{
-				BSClientNET.WriteGarmeRa( "P3", (object)new NewPortfolioPWS( cmdID ) );
+				BSClientNET.WriteGarmeRa( "P3", new NewPortfolioPWS( cmdID ) );
 
 				bool it_first = environment == null;
 
@@ -726,7 +726,7 @@ namespace DormeMex
 				ResetWorkspace();
 				var waringID = BugSlayerClientNET.IDSGeneratorNet.nextEventID();
 				BSClientNET.WriteGarmeRaCommandGenerateEvent( cmdID, waringID );
-				BSClientNET.WriteGarmeRa( "P8", (object)new CreatePWSFailed( waringID ) );
+				BSClientNET.WriteGarmeRa( "P8", new CreatePWSFailed( waringID ) );
 
 				// Recovers once. The nested call starts a New workspace with isRestoring set. If
 				// that also fails, the exception is rethrown to the caller instead of recursing
@@ -909,7 +909,7 @@ namespace DormeMex
 			{
 				var saveLayoutCmdID = BugSlayerClientNET.IDSGeneratorNet.nextCmdID();
 				BSClientNET.WriteGarmeRaCommandGenerateCommand( cmdID, saveLayoutCmdID );
-				BSClientNET.WriteGarmeRa( "P4", (object)new eltavio.ClosePortfolioPWS( saveLayoutCmdID ) );
+				BSClientNET.WriteGarmeRa( "P4", new eltavio.ClosePortfolioPWS( saveLayoutCmdID ) );
 
 				SaveLayout();
 			}
@@ -1153,7 +1153,7 @@ namespace DormeMex
 			if( e.Mode == PowerModes.Resume )
 			{
 				var resumeEventID = BugSlayerClientNET.IDSGeneratorNet.nextEventID();
-				BSClientNET.WriteGarmeRa( "PG", (object)new OnWindowsResumeFromSuspend( resumeEventID ) );
+				BSClientNET.WriteGarmeRa( "PG", new OnWindowsResumeFromSuspend( resumeEventID ) );
 
 				int stopATAfterHibernate = 1;
 				if( Environment.CurrentMode == Mode.eModeAT )
@@ -1241,7 +1241,7 @@ namespace DormeMex
 
 			var closeEventID = BugSlayerClientNET.IDSGeneratorNet.nextEventID();
 			var closeCmdID = BugSlayerClientNET.IDSGeneratorNet.nextCmdID();
-			BSClientNET.WriteGarmeRa( "P7", (object)new ClosePortfolioWindowAction( closeEventID ) );
+			BSClientNET.WriteGarmeRa( "P7", new ClosePortfolioWindowAction( closeEventID ) );
 			BSClientNET.WriteGarmeRaEventGenerateCommand( closeEventID, closeCmdID );
 
 			if( m_bAuthRejected )
@@ -1547,7 +1547,7 @@ namespace DormeMex
 			var tsmi = (ToolStripMenuItem)sender;
 
 			var ItemClick_cmdID = BugSlayerClientNET.IDSGeneratorNet.nextCmdID();
-			BSClientNET.WriteGarmeRa( "P6", (object)new eltavio.PortfolioUIAction( ItemClick_cmdID, CSGeneratorEnums.EUIElementType.eUIMenu, tsmi.Text ) );
+			BSClientNET.WriteGarmeRa( "P6", new eltavio.PortfolioUIAction( ItemClick_cmdID, CSGeneratorEnums.EUIElementType.eUIMenu, tsmi.Text ) );
 			string wspFilename = (string)tsmi.Tag;
 			if( wspFilename != null && File.Exists( wspFilename ) )
 			{

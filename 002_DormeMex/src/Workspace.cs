@@ -196,7 +196,7 @@ namespace DormeMex
 
 
             if (!is_v1_format)
-                this.LoadImpl_V2(path, (WorkspaceData)data);
+                this.LoadImpl_V2(path, data);
 
             // Data stays null on the raw-bytes path, so the previous ATOPT and strategy states are
             // kept.

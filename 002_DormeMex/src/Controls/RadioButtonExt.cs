@@ -27,7 +27,7 @@ namespace  DormeMex.Controls
             EventHandler enterHandler;
             if (Events != null)
             {
-              enterHandler = (EventHandler)Events[e1] as EventHandler;   
+              enterHandler = (EventHandler)Events[e1];   
             }
             else
             {

@@ -78,7 +78,7 @@ namespace DormeMex.views
         {
             // With no mode given, the item is enabled in Server, Monitor or FullClient mode but
             // not in plain Client mode.
-            items.Add(new MenuItemUpdatable(_uitype, item, commands.GetCommand(_id), owner, (Mode)(Mode.Server | Mode.Monitor | Mode.FullClient)));
+            items.Add(new MenuItemUpdatable(_uitype, item, commands.GetCommand(_id), owner, Mode.Server | Mode.Monitor | Mode.FullClient));
         }
         public void RegisterItemUpdateOnShow(ToolStripMenuItem item, UICommandID _id, Mode _mode)
         {

@@ -346,7 +346,7 @@ namespace UDBR
                             // Each element must convert to a byte in the range 0 to 255, or the
                             // write fails and error is set.
                             key.SetValue(name,
-                                         (Object)(value as Byte[] ?? (value as Object[]).Select(x => Convert.ToByte(x)).ToArray()),
+                                         value as Byte[] ?? (value as Object[]).Select(x => Convert.ToByte(x)).ToArray(),
                                          RegistryValueKind.Binary);
                             break;
 
@@ -366,7 +366,7 @@ namespace UDBR
                             // 4294967295 is written as -1.
                             bytes = BitConverter.GetBytes(uintVal);
                             key.SetValue(name,
-                                         (Object)BitConverter.ToInt32(bytes, 0),
+                                         BitConverter.ToInt32(bytes, 0),
                                          kind);
                             break;
 
@@ -376,7 +376,7 @@ namespace UDBR
 
                             bytes = BitConverter.GetBytes(ulongVal);
                             key.SetValue(name,
-                                         (Object)BitConverter.ToInt64(bytes, 0),
+                                         BitConverter.ToInt64(bytes, 0),
                                          kind);
                             break;
 
@@ -385,7 +385,7 @@ namespace UDBR
                             if (value is Object[])
                             {
                                 key.SetValue(name,
-                                             (Object)((value as Object[]).Select(x => Convert.ToByte(x)).ToArray()),
+                                             (value as Object[]).Select(x => Convert.ToByte(x)).ToArray(),
                                              RegistryValueKind.Binary);
                             }
                             else

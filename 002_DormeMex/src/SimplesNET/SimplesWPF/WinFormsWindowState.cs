@@ -116,7 +116,7 @@ namespace SimplesNET.SimplesWPF {
 
       uint dpiX = 0, dpiY = 0;
       Screen.PrimaryScreen.GetDpi(DpiType.Effective, out dpiX, out dpiY);
-      ScaleFactor = 96.0 / (double)dpiX;
+      ScaleFactor = 96.0 / dpiX;
     }
     #endregion Public constructors
 
@@ -192,7 +192,7 @@ namespace SimplesNET.SimplesWPF {
       if (this.Top != null && this.Left != null) {
         // A saved position is kept only if it overlaps some working area. Index i is also used
         // with Screen.AllScreens, so both arrays must list screens in the same order.
-        Rectangle preferPos = new Rectangle((int)this.Left.Value, (int)this.Top.Value, (int)_Width, (int)_Height);
+        Rectangle preferPos = new Rectangle(this.Left.Value, this.Top.Value, (int)_Width, (int)_Height);
         for (int i = 0; i < areassOfAllScreens.Length; i++) {
           if (areassOfAllScreens[i].IntersectsWith(preferPos)) {
             isPositionDefined = true;

@@ -479,7 +479,7 @@ namespace DormeMex.views.tree
         // Signals are found by position: child 1 of a strategy is its signal list, indexed by
         // signal id. Selected flags are added one by one after clearing, so several signals can be
         // selected together.
-        tree.Root.Children[signalID.StrategyID].Children[1].Children[(int)signalID.Id].IsSelected = true;
+        tree.Root.Children[signalID.StrategyID].Children[1].Children[signalID.Id].IsSelected = true;
       }
     }
 

@@ -1033,9 +1033,9 @@ namespace UserDataRestore.ViewModels
 			// Keys 0, 1 and 2 are passed to every category, which picks its own text from the same
 			// table.
 			var dicCanBeRestoredText = new Dictionary<uint, string>();
-			dicCanBeRestoredText.Add((uint)2, Properties.Resources.Partially);
-			dicCanBeRestoredText.Add((uint)1, Properties.Resources.Yes);
-			dicCanBeRestoredText.Add((uint)0, Properties.Resources.No);
+			dicCanBeRestoredText.Add(2, Properties.Resources.Partially);
+			dicCanBeRestoredText.Add(1, Properties.Resources.Yes);
+			dicCanBeRestoredText.Add(0, Properties.Resources.No);
 
 			// check list exist ability restore
 			foreach (var category in AppSettings)

@@ -69,7 +69,7 @@ namespace Galdenia.Simples.WPF {
       parent.UpdateLayout();
 
       //Render to bitmap and add to ar
-      RenderTargetBitmap wb = new RenderTargetBitmap((int)Width, (int)Height, (double)Resolution, (double)Resolution, PixelFormats.Pbgra32);
+      RenderTargetBitmap wb = new RenderTargetBitmap(Width, Height, Resolution, Resolution, PixelFormats.Pbgra32);
       wb.Render(parent);
       parent.Children.Clear();
       
