@@ -24,7 +24,7 @@ namespace UserDataRestore.Tests
     public sealed class BackupData : IDisposable
     {
         public static readonly string KeyPath = PPI.ProductRegistry + @"\UDBRTests";
-        public static readonly string RestoreBin = PPI.ProductPath.Replace(Path.Combine("tests", "UserDataRestore.Tests"), "005_UDBR");
+        public static readonly string RestoreBin = PPI.ProductPath.Replace(Path.Combine("tests", "UserDataRestore.Tests"), "UDBR");
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "udbr_" + Path.GetRandomFileName());
         public readonly string Folder, Archive;
         public readonly int ExitCode;
