@@ -435,6 +435,26 @@ namespace AlviZo.Tests
         }
 
         [Fact]
+        public void ThePortfolioEditorAppliesItsRows()
+        {
+            using (var form = SignedIn())
+            {
+                var pm = form.PortfolioManager;
+                pm.Strategies[0].Name = "Trend";
+                pm.Strategies.AddStrategy("Breakout");
+                pm.Strategies.AddStrategy("Momentum");
+                // What the editor's grid does: Trend's row deleted and typed again below the others.
+                var editor = new DormeMex.ViewModel.PortfolioEditorVM(form);
+                var rows = editor.StrategiesEditor.Strategies;
+                rows.RemoveAt(0);
+                rows.Add(new DormeMex.ViewModel.StrategiesEditor.StrategyInfo { Name = "Trend", Broker = pm.Strategies[0].Properties.Broker });
+                editor.CheckApply();
+                Assert.Equal(new[] { "Breakout", "Momentum", "Trend" }, Names(pm));
+                Assert.Equal(new[] { "Breakout", "Momentum", "Trend" }, rows.Select(r => r.Name));
+            }
+        }
+
+        [Fact]
         public void CsvCopyAndPaste()
         {
             using (var form = SignedIn())

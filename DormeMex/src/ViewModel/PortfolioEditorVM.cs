@@ -241,9 +241,11 @@ namespace DormeMex.ViewModel
                     var oldIndex = oldStrategyNames.IndexOf(strategy.Name);
                     if (oldIndex != i)
                     {
-                        // The editor rows themselves are moved, so the row order is adjusted
-                        // inside the loop that reads it.
-                        StrategiesEditor.Strategies.Move(oldIndex, i);
+                        // The portfolio strategy is moved to the editor row's place, and the name
+                        // list with it.
+                        _uiEnviroment.PortfolioManager.Strategies.Move(oldIndex, i);
+                        oldStrategyNames.RemoveAt(oldIndex);
+                        oldStrategyNames.Insert(i, strategy.Name);
                     }
                 }
 

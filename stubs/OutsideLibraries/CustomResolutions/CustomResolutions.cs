@@ -50,7 +50,8 @@ namespace CustomResolutionsManager
             {
                 Type[] types;
                 try { types = assembly.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
-                foreach (var type in types.Where(t => t.IsClass && !t.IsAbstract && typeof(ICustomResolutionPluginSettings).IsAssignableFrom(t) && t.IsDefined(typeof(GuidAttribute), false)))
+                // A type whose fields need an assembly that is missing here (WPF under Mono) is skipped.
+                foreach (var type in types.Where(t => { try { return t.IsClass && !t.IsAbstract && typeof(ICustomResolutionPluginSettings).IsAssignableFrom(t) && t.IsDefined(typeof(GuidAttribute), false); } catch (TypeLoadException) { return false; } }))
                     plugins[type.GUID] = type;
             }
         }
