@@ -103,9 +103,8 @@ namespace DormeMex.views {
             }
             set
             {
-                // If the signal refuses the change with InvalidOperationException, the exception
-                // is swallowed after the base check state has already changed, so node and signal
-                // can differ.
+                // If the signal refuses the change with InvalidOperationException, the node
+                // shows the signal's state again.
                 try
                 {
                     base.CheckState = value;
@@ -113,6 +112,7 @@ namespace DormeMex.views {
                 }
                 catch(InvalidOperationException)
                 {
+                    SetChecked(m_signalData.Enabled);
                 }
             }
         }
