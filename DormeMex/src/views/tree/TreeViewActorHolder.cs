@@ -39,9 +39,7 @@ namespace DormeMex.views.tree {
             new SignalListActor( context, signalsPopupMenu, UICommandID.CopySignalList, UICommandID.PasteToSignalList, UICommandID.DragDropSignalList);
 
             var signalPopupMenu = new TreeSignalPopupMenu(commands, UICommandID.RemoveSignal);
-            // The multi-selection signal menu is given RemoveTradeableInstrument, not RemoveSignal
-            // as the single-signal menu is.
-            var multiSignalPopupMenu = new TreeMultiSignalPopupMenu(commands, UICommandID.RemoveTradeableInstrument);
+            var multiSignalPopupMenu = new TreeMultiSignalPopupMenu(commands, UICommandID.RemoveSignal);
             new SignalActor( context, signalPopupMenu, multiSignalPopupMenu, UICommandID.CopySignal, UICommandID.PasteStrategy, UICommandID.DragDropSignal);
 
             var symbolListtPopupMenu = new TreeSymbolListPopupMenu(commands);
