@@ -37,6 +37,12 @@ namespace UserDataRestore.Tests
             File.WriteAllText(Path.Combine(Folder, "a.wsp"), "workspace a");
             File.WriteAllText(Path.Combine(Folder, "b.mcd"), "chart b");
             SetValues("first", 7);
+            using (var key = Registry.CurrentUser.CreateSubKey(KeyPath))
+            {
+                // Read back as negative numbers: a colour with its alpha byte, and a QWord.
+                key.SetValue("Colour", unchecked((int)0xFF336699), RegistryValueKind.DWord);
+                key.SetValue("Size", -2L, RegistryValueKind.QWord);
+            }
             var sts = Path.Combine(Dir, "backup.sts");
             File.WriteAllLines(sts, new[] { ((uint)TypeCategory.Applicationsettings).ToString(), Folder, Path.Combine(Dir, "Missing") });
             using (var p = Process.Start(new ProcessStartInfo(Path.Combine(RestoreBin, "UserDataBackup.exe"),
@@ -184,6 +190,8 @@ namespace UserDataRestore.Tests
             Assert.True(progress.Result);
             Assert.Equal("first", BackupData.Value("Name"));
             Assert.Equal(7, BackupData.Value("Count"));
+            Assert.Equal(unchecked((int)0xFF336699), BackupData.Value("Colour"));
+            Assert.Equal(-2L, BackupData.Value("Size"));
             Assert.Equal("workspace a", data.Read("a.wsp"));
             Assert.Equal("chart b", data.Read("b.mcd"));
             var lines = File.ReadAllText(log);

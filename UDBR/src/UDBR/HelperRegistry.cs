@@ -358,9 +358,10 @@ namespace UDBR
 
                         case RegistryValueKind.DWord:
                             UInt32 uintVal;
-                            // Unparsable text leaves 0, which is written; the parse result is not
-                            // checked.
-                            UInt32.TryParse(value.ToString(), out uintVal);
+                            // A negative number (as a DWord reads back) is taken by its bit
+                            // pattern; unparsable text throws and the write fails.
+                            if (!UInt32.TryParse(value.ToString(), out uintVal))
+                                uintVal = unchecked((UInt32)Int32.Parse(value.ToString()));
 
                             // The unsigned value is stored through its signed bit pattern, e.g.
                             // 4294967295 is written as -1.
@@ -372,7 +373,8 @@ namespace UDBR
 
                         case RegistryValueKind.QWord:
                             UInt64 ulongVal;
-                            UInt64.TryParse(value.ToString(), out ulongVal);
+                            if (!UInt64.TryParse(value.ToString(), out ulongVal))
+                                ulongVal = unchecked((UInt64)Int64.Parse(value.ToString()));
 
                             bytes = BitConverter.GetBytes(ulongVal);
                             key.SetValue(name,
